@@ -278,6 +278,9 @@ namespace Infragistics.Win.UltraWinDock
 		private int lastCheckedPanesCollectionVersion = int.MinValue;
 		private string settingsKey = "";
 		private DateTime timeOfPrevBeginInit = DateTime.MinValue;
+		private bool isVerifyingDockControls;
+		private bool enabled = true;
+		private bool visible = true;
 		#endregion Private Members		
 
 		#region Constructors
@@ -301,6 +304,11 @@ namespace Infragistics.Win.UltraWinDock
 			// instances within an application domain. Attach to the ColorSchemeChanged event.
 			//
 			Office2007ColorTable.ColorSchemeChanged += new EventHandler( this.OnOffice2007ColorSchemeChanged );
+
+			this.windowDockingAreas = new ArrayList( );
+			this.dockableWindows = new ArrayList( );
+			this.floatingWindows = new ArrayList( );
+			this.mdiChildForms = new ArrayList( );
 		}
 
 		/// <summary>
@@ -480,5 +488,1112 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		#endregion Static Constructor
+
+		#region Nested Types
+
+		internal enum MenuItemAction { MdiChild, Activate, AutoHide, Float, Hide }
+
+		// What a context menu item does, and to which pane.
+		//
+		internal class MenuItemInfo
+		{
+			internal DockablePaneBase pane;
+			internal MenuItemAction action;
+
+			internal MenuItemInfo( DockablePaneBase pane, MenuItemAction action )
+			{
+				this.pane = pane;
+				this.action = action;
+			}
+		}
+
+		#endregion Nested Types
+
+		#region Serialization
+
+		/// <summary>
+		/// Initializes a manager holding the dock areas of a saved layout, as LoadFromXML reads it.
+		/// </summary>
+		protected UltraDockManager( SerializationInfo info, StreamingContext context ) : this( )
+		{
+			foreach ( DockAreaPane area in (DockAreaPane[])info.GetValue( "DockAreas", typeof( DockAreaPane[] ) ) )
+				this.DockAreas.Add( area );
+		}
+
+		/// <summary>
+		/// Saves the dock areas, their panes and the panes' state.
+		/// </summary>
+		public void GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			DockAreaPane[] areas = new DockAreaPane[ this.DockAreas.Count ];
+			this.DockAreas.CopyTo( areas, 0 );
+			info.AddValue( "DockAreas", areas );
+		}
+
+		void IDeserializationCallback.OnDeserialization( object sender )
+		{
+		}
+
+		// Rebuilds the saved layout on this manager: the saved panes find the live panes, or the host's
+		// controls, by key; live panes that the layout does not name stay in their dock areas.
+		//
+		private void LoadHelper( Stream stream, IFormatter formatter )
+		{
+			UltraDockManager loaded = (UltraDockManager)formatter.Deserialize( stream );
+			DockableControlPanesCollection livePanes = this.ControlPanes;
+			DockAreaPane[] oldAreas = new DockAreaPane[ this.DockAreas.Count ];
+			this.DockAreas.CopyTo( oldAreas, 0 );
+
+			this.isLoadingFromStream = true;
+
+			try
+			{
+				foreach ( DockAreaPane area in loaded.DockAreas )
+					area.ReplacePanes( delegate( DockablePaneBase pane ) { return this.MatchPane( pane, livePanes ); } );
+
+				this.DockAreas.Clear( );
+
+				foreach ( DockAreaPane area in loaded.DockAreas )
+					this.DockAreas.Add( area );
+
+				foreach ( DockAreaPane area in oldAreas )
+				{
+					if ( 0 < area.Panes.Count )
+						this.DockAreas.Add( area );
+				}
+			}
+			finally
+			{
+				this.isLoadingFromStream = false;
+				loaded.DockAreas.Clear( );
+				loaded.Dispose( );
+			}
+
+			this.VerifyDockControls( );
+		}
+
+		private DockablePaneBase MatchPane( DockablePaneBase loadedPane, DockableControlPanesCollection livePanes )
+		{
+			DockableGroupPane group = loadedPane as DockableGroupPane;
+
+			if ( null != group )
+			{
+				group.ReplacePanes( delegate( DockablePaneBase pane ) { return this.MatchPane( pane, livePanes ); } );
+				return group;
+			}
+
+			DockableControlPane livePane = livePanes[ loadedPane.Key ];
+
+			if ( null == livePane && null != this.hostControl && 0 < loadedPane.Key.Length )
+			{
+				Control[] controls = this.hostControl.Controls.Find( loadedPane.Key, true );
+
+				if ( 0 < controls.Length )
+					livePane = new DockableControlPane( controls[ 0 ] );
+			}
+
+			if ( null != livePane )
+				livePane.CopyState( loadedPane );
+
+			return livePane;
+		}
+
+		#endregion Serialization
+
+		#region Settings
+
+		/// <summary>
+		/// Whether the layout is loaded from the application settings when the host form loads and saved there when it closes.
+		/// </summary>
+		public bool SaveSettings
+		{
+			get { return this.saveSettings; }
+			set { this.saveSettings = value; }
+		}
+
+		/// <summary>
+		/// The key under which the layout is kept in the application settings.
+		/// </summary>
+		public string SettingsKey
+		{
+			get { return this.settingsKey; }
+			set
+			{
+				this.settingsKey = value;
+				this.settings = null;
+			}
+		}
+
+		internal UltraDockManagerApplicationSettings Settings
+		{
+			get
+			{
+				if ( null == this.settings )
+					this.settings = new UltraDockManagerApplicationSettings( this.settingsKey );
+
+				return this.settings;
+			}
+		}
+
+		/// <summary>
+		/// Loads the layout kept in the application settings.
+		/// </summary>
+		public void LoadComponentSettings( )
+		{
+			this.LoadComponentSettingsFromXml( );
+		}
+
+		/// <summary>
+		/// Keeps the layout in the application settings.
+		/// </summary>
+		public void SaveComponentSettings( )
+		{
+			using ( MemoryStream stream = new MemoryStream( ) )
+			{
+				this.SaveAsXML( stream );
+				this.Settings.XmlData = Encoding.UTF8.GetString( stream.ToArray( ) );
+			}
+
+			this.Settings.Save( );
+		}
+
+		/// <summary>
+		/// Clears the layout kept in the application settings.
+		/// </summary>
+		public void ResetComponentSettings( )
+		{
+			this.Settings.Reset( );
+		}
+
+		#endregion Settings
+
+		#region Initialization
+
+		/// <summary>
+		/// Holds back the dock controls while the manager is initialized.
+		/// </summary>
+		public void BeginInit( )
+		{
+			this.initializing = true;
+			this.initializingComponent = true;
+		}
+
+		/// <summary>
+		/// Ends initialization and creates the dock controls.
+		/// </summary>
+		public void EndInit( )
+		{
+			this.initializing = false;
+			this.initializingComponent = false;
+			this.VerifyDockControls( );
+		}
+
+		internal bool IsInitialized
+		{
+			get { return !this.initializing; }
+		}
+
+		internal bool IsDesignMode
+		{
+			get { return this.DesignMode; }
+		}
+
+		internal bool IsDisposing
+		{
+			get { return this.isDisposing; }
+		}
+
+		/// <summary>
+		/// Disposes the dock controls, the floating and MDI child forms and the panes.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if ( disposing && !this.isDisposing )
+			{
+				this.isDisposing = true;
+				Office2007ColorTable.ColorSchemeChanged -= new EventHandler( this.OnOffice2007ColorSchemeChanged );
+				StyleUtils.DirtyCachedPropertyVals( this );
+				this.HookHostControl( false );
+
+				foreach ( ArrayList controls in new ArrayList[] { this.mdiChildForms, this.floatingWindows, this.dockableWindows, this.windowDockingAreas, new ArrayList( this.tabAreas ) } )
+				{
+					foreach ( Control control in controls.ToArray( ) )
+					{
+						if ( null != control )
+							control.Dispose( );
+					}
+				}
+
+				if ( null != this.autoHideControl )
+					this.autoHideControl.Dispose( );
+
+				foreach ( DockAreaPane area in this.DockAreas )
+					area.Dispose( );
+
+				if ( null != this.contextMenuManager )
+					this.contextMenuManager.Dispose( );
+			}
+
+			base.Dispose( disposing );
+		}
+
+		#endregion Initialization
+
+		#region Host Control
+
+		/// <summary>
+		/// The form or container whose sides the panes dock to.
+		/// </summary>
+		public ContainerControl HostControl
+		{
+			get { return this.hostControl; }
+			set
+			{
+				this.HookHostControl( false );
+				this.hostControl = value;
+				this.HookHostControl( true );
+				this.VerifyDockControls( );
+			}
+		}
+
+		private void HookHostControl( bool hook )
+		{
+			Form form = this.hostControl as Form;
+
+			if ( null == form )
+				return;
+
+			if ( hook )
+			{
+				form.Load += this.OnHostFormLoad;
+				form.FormClosed += this.OnHostFormClosed;
+				form.VisibleChanged += this.OnHostVisibleChanged;
+			}
+			else
+			{
+				form.Load -= this.OnHostFormLoad;
+				form.FormClosed -= this.OnHostFormClosed;
+				form.VisibleChanged -= this.OnHostVisibleChanged;
+			}
+		}
+
+		private void OnHostFormLoad( object sender, EventArgs e )
+		{
+			if ( this.saveSettings )
+				this.LoadComponentSettings( );
+		}
+
+		private void OnHostFormClosed( object sender, FormClosedEventArgs e )
+		{
+			if ( this.saveSettings && !this.saveComponentSettingsAlreadyTriggered )
+			{
+				this.saveComponentSettingsAlreadyTriggered = true;
+				this.SaveComponentSettings( );
+			}
+		}
+
+		private void OnHostVisibleChanged( object sender, EventArgs e )
+		{
+			this.VerifyDockControls( );
+		}
+
+		internal bool IsHostRightToLeft
+		{
+			get { return null != this.hostControl && RightToLeft.Yes == this.hostControl.RightToLeft; }
+		}
+
+		internal bool CanCreateMdiChildForms
+		{
+			get { return this.hostControl is Form && ( (Form)this.hostControl ).IsMdiContainer && !this.IsDesignMode; }
+		}
+
+		internal void ReparentControl( Control control, Control newParent )
+		{
+			control.Parent = newParent;
+		}
+
+		#endregion Host Control
+
+		#region Panes
+
+		/// <summary>
+		/// The dock areas, each docked on one side of the host control.
+		/// </summary>
+		public DockAreasCollection DockAreas
+		{
+			get
+			{
+				if ( null == this.dockAreas )
+					this.dockAreas = new DockAreasCollection( this );
+
+				return this.dockAreas;
+			}
+		}
+
+		/// <summary>
+		/// Every control pane of every dock area.
+		/// </summary>
+		public DockableControlPanesCollection ControlPanes
+		{
+			get { return new DockableControlPanesCollection( this.DockAreas ); }
+		}
+
+		/// <summary>
+		/// The settings every group pane uses where its own are not set.
+		/// </summary>
+		public GroupSettings DefaultGroupSettings
+		{
+			get
+			{
+				if ( null == this.defaultGroupSettings )
+				{
+					this.defaultGroupSettings = new GroupSettings( );
+					this.defaultGroupSettings.SubObjectPropChanged += this.OnSubObjectPropChanged;
+				}
+
+				return this.defaultGroupSettings;
+			}
+		}
+
+		/// <summary>
+		/// The settings every pane uses where its own are not set.
+		/// </summary>
+		public PaneSettings DefaultPaneSettings
+		{
+			get
+			{
+				if ( null == this.defaultPaneSettings )
+				{
+					this.defaultPaneSettings = new PaneSettings( );
+					this.defaultPaneSettings.SubObjectPropChanged += this.OnSubObjectPropChanged;
+				}
+
+				return this.defaultPaneSettings;
+			}
+		}
+
+		// A pane or settings object changed: styles and dock controls are brought up to date.
+		//
+		internal void OnSubObjectPropChanged( PropChangeInfo propChange )
+		{
+			StyleUtils.DirtyCachedPropertyVals( this );
+			this.NotifyPropChange( PropertyIds.Panes, propChange );
+		}
+
+		private void NotifyPropChange( PropertyIds propId, PropChangeInfo trigger )
+		{
+			this.OnPropertyChanged( new PropertyChangedEventArgs( new PropChangeInfo( this, propId, trigger ) ) );
+			this.VerifyDockControls( );
+		}
+
+		// Shows an unpinned pane beside its tab, or activates a docked pane: it
+		// takes the focus, in its MDI child form if it has one.
+		//
+		internal void ActivatePane( DockablePaneBase pane )
+		{
+			DockableControlPane controlPane = pane as DockableControlPane;
+
+			if ( null == controlPane )
+				return;
+
+			if ( controlPane.IsUnpinned )
+			{
+				this.ShowFlyoutPane( controlPane, true, true, DefaultableBoolean.Default );
+				return;
+			}
+
+			this.HideFlyout( );
+
+			MdiChildFormBase form = this.FindMdiChildForm( controlPane );
+
+			if ( null != form )
+				form.Activate( );
+
+			if ( null != controlPane.Control )
+				controlPane.Control.Focus( );
+		}
+
+		#endregion Panes
+
+		#region Dock Controls
+
+		internal UnpinnedTabArea[] UnpinnedTabAreas
+		{
+			get { return this.tabAreas; }
+		}
+
+		internal ArrayList DockableWindows
+		{
+			get { return this.dockableWindows; }
+		}
+
+		internal ArrayList WindowDockingAreas
+		{
+			get { return this.windowDockingAreas; }
+		}
+
+		internal ArrayList FloatingWindows
+		{
+			get { return this.floatingWindows; }
+		}
+
+		internal ArrayList MdiChildForms
+		{
+			get { return this.mdiChildForms; }
+		}
+
+		internal AutoHideControl AutoHideControl
+		{
+			get { return this.autoHideControl; }
+		}
+
+		// Brings the dock controls in line with the panes: a docking area for each dock area, a window
+		// for each pane shown docked, floating or flown out, a tab for each unpinned pane, a form for
+		// each MDI child pane, and each pane's container where it is shown.
+		//
+		internal void VerifyDockControls( )
+		{
+			if ( null == this.hostControl || this.initializing || this.isDisposing || this.isLoadingFromStream || this.isVerifyingDockControls )
+				return;
+
+			this.isVerifyingDockControls = true;
+			this.hostControl.SuspendLayout( );
+
+			ArrayList windows = new ArrayList( );
+			ArrayList floating = new ArrayList( );
+			DockableControlPane flyoutPane = null != this.autoHideControl ? this.autoHideControl.pane : null;
+
+			try
+			{
+				if ( null != flyoutPane && ( flyoutPane.Closed || !flyoutPane.IsUnpinned || this != flyoutPane.Manager ) )
+					flyoutPane = this.autoHideControl.pane = null;
+
+				foreach ( UnpinnedTabArea tabArea in this.tabAreas )
+				{
+					if ( null != tabArea )
+						tabArea.TabGroups.Clear( );
+				}
+
+				foreach ( DockAreaPane area in this.DockAreas )
+					this.VerifyPane( area, flyoutPane, windows, floating );
+
+				foreach ( DockableControlPane pane in this.ControlPanes )
+					this.PositionContainer( pane, windows );
+
+				foreach ( DockableWindow window in this.dockableWindows.ToArray( ) )
+				{
+					if ( !windows.Contains( window ) )
+					{
+						this.dockableWindows.Remove( window );
+						window.Dispose( );
+					}
+				}
+
+				foreach ( FloatingWindowContainer form in this.floatingWindows.ToArray( ) )
+				{
+					if ( !floating.Contains( form ) )
+					{
+						this.floatingWindows.Remove( form );
+						form.Dispose( );
+					}
+					else if ( !form.Visible && this.hostControl.Visible && this.showFloatingWindows )
+						form.Show( );
+				}
+
+				foreach ( WindowDockingArea dockArea in this.windowDockingAreas.ToArray( ) )
+				{
+					if ( !this.DockAreas.Contains( dockArea.Pane ) )
+					{
+						this.windowDockingAreas.Remove( dockArea );
+						dockArea.Dispose( );
+					}
+				}
+
+				foreach ( UnpinnedTabArea tabArea in this.tabAreas )
+				{
+					if ( null != tabArea )
+						tabArea.Visible = this.Visible && 0 < tabArea.TabGroups.Count;
+				}
+
+				foreach ( ArrayList controls in new ArrayList[] { this.windowDockingAreas, this.dockableWindows, new ArrayList( this.tabAreas ) } )
+				{
+					foreach ( Control control in controls )
+					{
+						if ( null != control )
+						{
+							control.Enabled = this.Enabled;
+							control.PerformLayout( );
+						}
+					}
+				}
+
+				this.InitializeContextMenus( );
+			}
+			finally
+			{
+				this.hostControl.ResumeLayout( true );
+				this.isVerifyingDockControls = false;
+			}
+
+			if ( null != this.autoHideControl )
+				this.PositionFlyout( flyoutPane );
+
+			this.VerifyIsInViewState( );
+		}
+
+		private void VerifyPane( DockablePaneBase pane, DockableControlPane flyoutPane, ArrayList windows, ArrayList floating )
+		{
+			DockableGroupPane group = pane as DockableGroupPane;
+			DockAreaPane area = pane.DockAreaPane;
+
+			if ( null != group )
+			{
+				foreach ( DockablePaneBase child in group.Panes )
+					this.VerifyPane( child, flyoutPane, windows, floating );
+			}
+
+			if ( pane == area )
+			{
+				WindowDockingArea dockArea = this.GetWindowDockingArea( area );
+				dockArea.Visible = this.Visible && area.IsShownInParent;
+				area.containingControl = dockArea;
+				return;
+			}
+
+			bool canShow = !pane.Closed && pane.HasContent;
+
+			if ( canShow && pane.unpinned )
+				this.GetUnpinnedTabArea( area.DockedLocation ).TabGroups.Add( new UnpinnedTabManager( this, pane ) );
+
+			bool isFloating = canShow && pane.floating && !pane.IsUnpinned;
+
+			if ( pane != flyoutPane && !isFloating && !( area == pane.Parent && pane.IsShownInParent ) )
+				return;
+
+			DockableWindow window = null;
+
+			foreach ( DockableWindow existing in this.dockableWindows )
+			{
+				if ( pane == existing.Pane )
+					window = existing;
+			}
+
+			if ( null == window )
+			{
+				window = new DockableWindow( this, pane );
+				this.dockableWindows.Add( window );
+				this.InitializeAllowDrop( window, this.allowDrop );
+			}
+
+			windows.Add( window );
+
+			if ( null != group )
+				group.containingControl = window;
+
+			if ( pane == flyoutPane )
+			{
+				window.Dock = DockStyle.Fill;
+				window.Parent = this.autoHideControl;
+			}
+			else if ( isFloating )
+			{
+				FloatingWindowContainer form = window.Parent as FloatingWindowContainer;
+
+				if ( null == form )
+				{
+					form = new FloatingWindowContainer( window, this.hostControl.FindForm( ) );
+					this.floatingWindows.Add( form );
+					this.InitializeAllowDrop( form, this.allowDrop );
+				}
+
+				floating.Add( form );
+			}
+			else
+			{
+				window.Dock = DockStyle.None;
+				window.Parent = this.GetWindowDockingArea( area );
+			}
+		}
+
+		// Puts the pane's container in its MDI child form (made when needed), else in the window that
+		// shows it (visible while its tab is selected), else out of sight.
+		//
+		private void PositionContainer( DockableControlPane pane, ArrayList windows )
+		{
+			Control container = pane.Container;
+			Control host = this.FindMdiChildForm( pane );
+
+			if ( null == host && pane.IsMdiChild && !pane.Closed && this.CanCreateMdiChildForms )
+			{
+				MdiChildForm form = new MdiChildForm( pane, this );
+				form.MdiParent = (Form)this.hostControl;
+				this.mdiChildForms.Add( form );
+				host = form;
+			}
+
+			foreach ( DockableWindow window in windows )
+			{
+				if ( null == host && ( pane == window.Pane || ( pane.Parent == window.Pane && pane.IsShownInParent ) ) )
+					host = window;
+			}
+
+			if ( null == host )
+			{
+				container.Visible = false;
+				container.Parent = null;
+				return;
+			}
+
+			container.Dock = host is Form ? DockStyle.Fill : DockStyle.None;
+			container.Parent = host;
+			container.Visible = !( host is DockableWindow ) || pane == ( (DockableWindow)host ).SelectedControlPane;
+
+			if ( host is Form && !host.Visible && this.IsMdiChildVisible( (MdiChildFormBase)host ) )
+				host.Show( );
+		}
+
+		private WindowDockingArea GetWindowDockingArea( DockAreaPane area )
+		{
+			foreach ( WindowDockingArea existing in this.windowDockingAreas )
+			{
+				if ( area == existing.Pane )
+				{
+					existing.PositionArea( );
+					return existing;
+				}
+			}
+
+			WindowDockingArea dockArea = new WindowDockingArea( this, area );
+			dockArea.PositionArea( );
+			this.windowDockingAreas.Add( dockArea );
+			this.InitializeAllowDrop( dockArea, this.allowDrop );
+			this.hostControl.Controls.Add( dockArea );
+
+			// The docking areas dock inside the unpinned tab areas, at the host's edges.
+			//
+			dockArea.SendToBack( );
+
+			foreach ( UnpinnedTabArea tabArea in this.tabAreas )
+			{
+				if ( null != tabArea )
+					tabArea.SendToBack( );
+			}
+
+			return dockArea;
+		}
+
+		private UnpinnedTabArea GetUnpinnedTabArea( DockedLocation location )
+		{
+			if ( null == this.tabAreas[ (int)location ] )
+			{
+				UnpinnedTabArea tabArea = new UnpinnedTabArea( this, location );
+				this.tabAreas[ (int)location ] = tabArea;
+				this.InitializeAllowDrop( tabArea, this.allowDrop );
+				this.hostControl.Controls.Add( tabArea );
+				tabArea.SendToBack( );
+			}
+
+			return this.tabAreas[ (int)location ];
+		}
+
+		#endregion Dock Controls
+
+		#region Flyout
+
+		// Shows the unpinned pane in the auto hide control beside its unpinned tab.
+		//
+		internal void ShowFlyoutPane( DockableControlPane pane, bool activate, bool animate, DefaultableBoolean animationEnabled )
+		{
+			if ( null == this.hostControl || !pane.IsUnpinned || pane.Closed )
+				return;
+
+			if ( null == this.autoHideControl )
+			{
+				this.autoHideControl = new AutoHideControl( this );
+				this.InitializeAllowDrop( this.autoHideControl, this.allowDrop );
+				this.hostControl.Controls.Add( this.autoHideControl );
+			}
+
+			this.autoHideControl.pane = pane;
+			this.VerifyDockControls( );
+
+			if ( activate && null != pane.Control )
+				pane.Control.Focus( );
+		}
+
+		internal void HideFlyout( )
+		{
+			if ( null != this.autoHideControl && null != this.autoHideControl.pane )
+			{
+				this.autoHideControl.pane = null;
+				this.VerifyDockControls( );
+			}
+		}
+
+		private void PositionFlyout( DockableControlPane pane )
+		{
+			this.autoHideControl.Visible = null != pane;
+
+			if ( null == pane )
+				return;
+
+			Rectangle tabs = this.tabAreas[ (int)pane.DockAreaPane.DockedLocation ].Bounds;
+			Size size = pane.DockAreaPane.Size;
+
+			switch ( pane.DockAreaPane.DockedLocation )
+			{
+				case DockedLocation.DockedLeft:
+					this.autoHideControl.Bounds = new Rectangle( tabs.Right, tabs.Top, size.Width, tabs.Height );
+					break;
+				case DockedLocation.DockedRight:
+					this.autoHideControl.Bounds = new Rectangle( tabs.Left - size.Width, tabs.Top, size.Width, tabs.Height );
+					break;
+				case DockedLocation.DockedTop:
+					this.autoHideControl.Bounds = new Rectangle( tabs.Left, tabs.Bottom, tabs.Width, size.Height );
+					break;
+				default:
+					this.autoHideControl.Bounds = new Rectangle( tabs.Left, tabs.Top - size.Height, tabs.Width, size.Height );
+					break;
+			}
+
+			this.autoHideControl.BringToFront( );
+		}
+
+		#endregion Flyout
+
+		#region MDI Child Forms
+
+		internal bool IsTogglingMdiChildState
+		{
+			get { return this.isTogglingMdiChildState; }
+		}
+
+		internal bool IsMdiChildVisible( MdiChildFormBase form )
+		{
+			return this.Visible && form.Pane.IsMdiChild && !form.Pane.Closed;
+		}
+
+		private MdiChildFormBase FindMdiChildForm( DockableControlPane pane )
+		{
+			foreach ( MdiChildFormBase form in this.mdiChildForms )
+			{
+				if ( pane == form.Pane )
+					return form;
+			}
+
+			return null;
+		}
+
+		// Disposes the pane's MDI child form once its container is out of it.
+		//
+		internal void CloseMdiChildForm( DockableControlPane pane )
+		{
+			MdiChildFormBase form = this.FindMdiChildForm( pane );
+
+			if ( null == form )
+				return;
+
+			this.isTogglingMdiChildState = true;
+
+			try
+			{
+				pane.Container.Visible = false;
+				pane.Container.Parent = null;
+				form.Dispose( );
+			}
+			finally
+			{
+				this.isTogglingMdiChildState = false;
+			}
+		}
+
+		internal void OnMdiChildDisposed( MdiChildFormBase form )
+		{
+			this.mdiChildForms.Remove( form );
+		}
+
+		internal void ResetTreeToolTips( Control control )
+		{
+			// No tool tip is shown over the panes in this build: there is none to reset.
+		}
+
+		#endregion MDI Child Forms
+
+		#region Properties
+
+		/// <summary>
+		/// Whether the dock controls and MDI child forms are enabled.
+		/// </summary>
+		public bool Enabled
+		{
+			get { return this.enabled; }
+			set
+			{
+				this.enabled = value;
+				this.NotifyPropChange( PropertyIds.Enabled, null );
+			}
+		}
+
+		/// <summary>
+		/// Whether the dock controls and MDI child forms are shown.
+		/// </summary>
+		public bool Visible
+		{
+			get { return this.visible; }
+			set
+			{
+				this.visible = value;
+				this.NotifyPropChange( PropertyIds.Visible, null );
+			}
+		}
+
+		/// <summary>
+		/// Whether the panes get the default context menus.
+		/// </summary>
+		public bool UseDefaultContextMenus
+		{
+			get { return this.useDefaultContextMenus; }
+			set
+			{
+				this.useDefaultContextMenus = value;
+				this.InitializeContextMenus( );
+			}
+		}
+
+		/// <summary>
+		/// Whether the dock controls accept drag and drop, so that dragging over a tab selects it.
+		/// </summary>
+		public bool AllowDrop
+		{
+			get { return this.allowDrop; }
+			set
+			{
+				this.allowDrop = value;
+				this.InitializeAllowDrop( value );
+			}
+		}
+
+		/// <summary>
+		/// Whether panes can be unpinned (auto hidden).
+		/// </summary>
+		public bool ShowPinButton
+		{
+			get { return this.showPinButton; }
+			set { this.showPinButton = value; }
+		}
+
+		/// <summary>
+		/// What hovering over an unpinned tab does.
+		/// </summary>
+		public UnpinnedTabHoverAction UnpinnedTabHoverAction
+		{
+			get { return this.unpinnedTabHoverAction; }
+			set { this.unpinnedTabHoverAction = value; }
+		}
+
+		/// <summary>
+		/// The images of the panes' tabs.
+		/// </summary>
+		public ImageList ImageList
+		{
+			get { return this.imageList; }
+			set { this.imageList = value; }
+		}
+
+		/// <summary>
+		/// The colour drawn transparent in the images.
+		/// </summary>
+		public Color ImageTransparentColor
+		{
+			get { return this.imageTransparentColor; }
+			set { this.imageTransparentColor = value; }
+		}
+
+		/// <summary>
+		/// The licence of the component, when one was granted.
+		/// </summary>
+		public UltraLicense License
+		{
+			get { return this.license; }
+		}
+
+		/// <summary>
+		/// Whether the close button is shown.
+		/// </summary>
+		public bool ShowCloseButton
+		{
+			get { return this.showCloseButton; }
+			set { this.showCloseButton = value; this.NotifyPropChange( PropertyIds.ShowCloseButton, null ); }
+		}
+
+		/// <summary>
+		/// Width of the grab handle of horizontal captions.
+		/// </summary>
+		public int HorizontalCaptionGrabHandleWidth
+		{
+			get { return this.horizontalCaptionGrabHandleWidth; }
+			set { this.horizontalCaptionGrabHandleWidth = value; this.NotifyPropChange( PropertyIds.HorizontalCaptionGrabHandleWidth, null ); }
+		}
+
+		/// <summary>
+		/// Height of the grab handle of vertical captions.
+		/// </summary>
+		public int VerticalCaptionGrabHandleHeight
+		{
+			get { return this.verticalCaptionGrabHandleHeight; }
+			set { this.verticalCaptionGrabHandleHeight = value; this.NotifyPropChange( PropertyIds.VerticalCaptionGrabHandleHeight, null ); }
+		}
+
+		/// <summary>
+		/// The style of the panes, tabs and menus.
+		/// </summary>
+		public WindowStyle WindowStyle
+		{
+			get { return this.windowStyle; }
+			set { this.windowStyle = value; this.NotifyPropChange( PropertyIds.WindowStyle, null ); }
+		}
+
+		/// <summary>
+		/// The style of the captions.
+		/// </summary>
+		public CaptionStyle CaptionStyle
+		{
+			get { return this.captionStyle; }
+			set { this.captionStyle = value; this.NotifyPropChange( PropertyIds.CaptionStyle, null ); }
+		}
+
+		/// <summary>
+		/// The style of the unpinned tabs.
+		/// </summary>
+		public TabStyle UnpinnedTabStyle
+		{
+			get { return this.unpinnedTabStyle; }
+			set { this.unpinnedTabStyle = value; this.NotifyPropChange( PropertyIds.UnpinnedTabStyle, null ); }
+		}
+
+		/// <summary>
+		/// The style of the caption buttons.
+		/// </summary>
+		public UIElementButtonStyle CaptionButtonStyle
+		{
+			get { return this.captionButtonStyle; }
+			set { this.captionButtonStyle = value; this.NotifyPropChange( PropertyIds.CaptionButtonStyle, null ); }
+		}
+
+		/// <summary>
+		/// The border style of the unpinned tab areas.
+		/// </summary>
+		public UIElementBorderStyle BorderStyleUnpinnedTabArea
+		{
+			get { return this.borderStyleUnpinnedTabArea; }
+			set { this.borderStyleUnpinnedTabArea = value; this.NotifyPropChange( PropertyIds.BorderStyleUnpinnedTabArea, null ); }
+		}
+
+		/// <summary>
+		/// The border style of the splitter bars.
+		/// </summary>
+		public UIElementBorderStyle BorderStyleSplitterBars
+		{
+			get { return this.borderStyleSplitterBars; }
+			set { this.borderStyleSplitterBars = value; this.NotifyPropChange( PropertyIds.BorderStyleSplitterBars, null ); }
+		}
+
+		/// <summary>
+		/// The style of the drag indicators.
+		/// </summary>
+		public DragIndicatorStyle DragIndicatorStyle
+		{
+			get { return this.dragIndicatorStyle; }
+			set { this.dragIndicatorStyle = value; this.NotifyPropChange( PropertyIds.DragIndicatorStyle, null ); }
+		}
+
+		internal WindowStyle WindowStyleResolved
+		{
+			get { return this.windowStyle; }
+		}
+
+		internal bool IsVCStyleCaption
+		{
+			get { return WindowStyle.VC6 == this.WindowStyleResolved; }
+		}
+
+		internal bool ThemesActive
+		{
+			get { return Application.RenderWithVisualStyles; }
+		}
+
+		internal bool AreTouchMetricsEnabled
+		{
+			get { return false; }
+		}
+
+		private void OnOffice2007ColorSchemeChanged( object sender, EventArgs e )
+		{
+			StyleUtils.DirtyCachedPropertyVals( this );
+			this.VerifyDockControls( );
+		}
+
+		#endregion Properties
+
+		#region Events
+
+		internal void FireEvent( DockManagerEventIds id, EventArgs e )
+		{
+			object key;
+
+			switch ( id )
+			{
+				case DockManagerEventIds.BeforePaneButtonClick: key = EventBeforePaneButtonClick; break;
+				case DockManagerEventIds.AfterPaneButtonClick: key = EventAfterPaneButtonClick; break;
+				case DockManagerEventIds.BeforeToggleDockState: key = EventBeforeToggleDockState; break;
+				case DockManagerEventIds.AfterToggleDockState: key = EventAfterToggleDockState; break;
+				case DockManagerEventIds.AfterDockChange: key = EventAfterDockChange; break;
+				case DockManagerEventIds.PaneDisplayed: key = EventPaneDisplayed; break;
+				default: key = EventPaneHidden; break;
+			}
+
+			Delegate handler = this.Events[ key ];
+
+			if ( null != handler )
+				handler.DynamicInvoke( this, e );
+		}
+
+		/// <summary>
+		/// Fires before a pane's button is clicked; cancel it to keep the pane as it is.
+		/// </summary>
+		public event CancelablePaneButtonEventHandler BeforePaneButtonClick
+		{
+			add { this.Events.AddHandler( EventBeforePaneButtonClick, value ); }
+			remove { this.Events.RemoveHandler( EventBeforePaneButtonClick, value ); }
+		}
+
+		/// <summary>
+		/// Fires after a pane's button was clicked.
+		/// </summary>
+		public event PaneButtonEventHandler AfterPaneButtonClick
+		{
+			add { this.Events.AddHandler( EventAfterPaneButtonClick, value ); }
+			remove { this.Events.RemoveHandler( EventAfterPaneButtonClick, value ); }
+		}
+
+		/// <summary>
+		/// Fires when a pane comes into view.
+		/// </summary>
+		public event PaneEventHandler PaneDisplayed
+		{
+			add { this.Events.AddHandler( EventPaneDisplayed, value ); }
+			remove { this.Events.RemoveHandler( EventPaneDisplayed, value ); }
+		}
+
+		/// <summary>
+		/// Fires when a pane leaves the view.
+		/// </summary>
+		public event PaneEventHandler PaneHidden
+		{
+			add { this.Events.AddHandler( EventPaneHidden, value ); }
+			remove { this.Events.RemoveHandler( EventPaneHidden, value ); }
+		}
+
+		#endregion Events
 	}
 }

@@ -1,0 +1,172 @@
+// Stand-in for Infragistics.Shared (the maker's library, not available here): only the members UltraWinDock calls, each doing its real work plainly.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace Infragistics.Shared
+{
+	/// <summary>Localized strings for the keys UltraWinDock uses.</summary>
+	public static class SR
+	{
+		private static readonly Dictionary<string, string> strings = new Dictionary<string, string>
+		{
+			{ "LE_V2_Exception_44", "stream" },
+			{ "ContextMenuHide", "Hide" },
+			{ "ContextMenuFloating", "Floating" },
+			{ "ContextMenuDockable", "Dockable" },
+			{ "ContextMenuAutoHide", "Auto Hide" },
+		};
+
+		/// <summary>Returns the string for a key, or the key itself when unknown.</summary>
+		public static string GetString( string key )
+		{
+			string value;
+			return null != key && strings.TryGetValue( key, out value ) ? value : key;
+		}
+	}
+
+	/// <summary>Describes a property change and the change that triggered it.</summary>
+	public class PropChangeInfo
+	{
+		private readonly object source;
+		private readonly object propId;
+		private readonly PropChangeInfo trigger;
+
+		/// <summary>Creates the info for a change of propId on source.</summary>
+		public PropChangeInfo( object source, object propId, PropChangeInfo trigger )
+		{
+			this.source = source;
+			this.propId = propId;
+			this.trigger = trigger;
+		}
+
+		/// <summary>The object whose property changed.</summary>
+		public object Source { get { return this.source; } }
+
+		/// <summary>Identifies the changed property.</summary>
+		public object PropId { get { return this.propId; } }
+
+		/// <summary>The change that caused this one, or null.</summary>
+		public PropChangeInfo Trigger { get { return this.trigger; } }
+
+		/// <summary>With null: the innermost info of the chain; else the first info in the chain whose Source is source.</summary>
+		public PropChangeInfo FindTrigger( object source )
+		{
+			if ( null == source )
+			{
+				PropChangeInfo info = this;
+				while ( null != info.trigger )
+					info = info.trigger;
+				return info;
+			}
+
+			for ( PropChangeInfo info = this; null != info; info = info.trigger )
+			{
+				if ( object.ReferenceEquals( info.source, source ) )
+					return info;
+			}
+			return null;
+		}
+	}
+
+	/// <summary>Handles a sub-object's property change.</summary>
+	public delegate void SubObjectPropChangeEventHandler( PropChangeInfo propChange );
+
+	/// <summary>A licence granted to a component.</summary>
+	public abstract class UltraLicense : License
+	{
+		private readonly string licenseKey;
+
+		/// <summary>Creates a licence with the given key.</summary>
+		protected UltraLicense( string licenseKey )
+		{
+			this.licenseKey = licenseKey;
+		}
+
+		/// <summary>The licence key.</summary>
+		public override string LicenseKey { get { return this.licenseKey; } }
+
+		/// <summary>Nothing to release.</summary>
+		public override void Dispose()
+		{
+		}
+	}
+
+	/// <summary>Licence provider that never grants a licence.</summary>
+	public class UltraLicenseProvider : LicenseProvider
+	{
+		/// <summary>Always throws FileNotFoundException: no licence file exists here.</summary>
+		public override License GetLicense( LicenseContext context, Type type, object instance, bool allowExceptions )
+		{
+			// There is no licence file here, so no licence is ever granted: whatever the context, file, setting
+			// or date, this throws, and the component's constructor handles FileNotFoundException.
+			throw new System.IO.FileNotFoundException( "No licence file for " + type.FullName );
+		}
+	}
+
+	/// <summary>Names the product a component is licensed under.</summary>
+	[AttributeUsage( AttributeTargets.Class )]
+	public class UltraLicenseAttribute : Attribute
+	{
+		private readonly string productName;
+
+		/// <summary>Creates the attribute for a product.</summary>
+		public UltraLicenseAttribute( string productName )
+		{
+			this.productName = productName;
+		}
+	}
+
+	/// <summary>A component that holds an UltraLicense.</summary>
+	public interface IUltraLicensedComponent
+	{
+		/// <summary>The component's licence.</summary>
+		UltraLicense License { get; }
+	}
+
+	/// <summary>Description looked up through SR.</summary>
+	public class LocalizedDescriptionAttribute : DescriptionAttribute
+	{
+		/// <summary>Creates the description for a string key.</summary>
+		public LocalizedDescriptionAttribute( string key ) : base( SR.GetString( key ) )
+		{
+		}
+	}
+
+	/// <summary>Category looked up through SR.</summary>
+	public class LocalizedCategoryAttribute : CategoryAttribute
+	{
+		/// <summary>Creates the category for a string key.</summary>
+		public LocalizedCategoryAttribute( string key ) : base( key )
+		{
+		}
+
+		/// <summary>Looks the category name up through SR.</summary>
+		protected override string GetLocalizedString( string value )
+		{
+			return SR.GetString( value );
+		}
+	}
+
+	/// <summary>Names a property page and its caption key.</summary>
+	public class LocalizedUltraPropertyPageAttribute : Attribute
+	{
+		private readonly string captionKey;
+		private readonly Type pageType;
+
+		/// <summary>Creates the attribute for a page type.</summary>
+		public LocalizedUltraPropertyPageAttribute( string captionKey, Type pageType )
+		{
+			this.captionKey = captionKey;
+			this.pageType = pageType;
+		}
+	}
+}
+
+namespace Infragistics.Shared.Serialization
+{
+	// Placeholder: UltraWinDock only names this namespace in a using directive.
+	internal static class NamespacePlaceholder
+	{
+	}
+}
