@@ -10,14 +10,11 @@ namespace Infragistics.Shared
 	{
 		private static readonly Dictionary<string, string> strings = new Dictionary<string, string>
 		{
-			{ "LE_V2_Exception_44", "stream" },
-			{ "ContextMenuHide", "Hide" },
-			{ "ContextMenuFloating", "Floating" },
-			{ "ContextMenuDockable", "Dockable" },
-			{ "ContextMenuAutoHide", "Auto Hide" },
+			{ "LE_V2_Exception_44", "stream" }, { "ContextMenuHide", "Hide" }, { "ContextMenuFloating", "Floating" },
+			{ "ContextMenuDockable", "Dockable" }, { "ContextMenuAutoHide", "Auto Hide" },
 		};
 
-		/// <summary>Returns the string for a key, or the key itself when unknown.</summary>
+		/// <summary>The string for a key; an unknown key returns itself.</summary>
 		public static string GetString( string key )
 		{
 			string value;
@@ -25,47 +22,37 @@ namespace Infragistics.Shared
 		}
 	}
 
-	/// <summary>Describes a property change and the change that triggered it.</summary>
+	/// <summary>A property change and the change that triggered it.</summary>
 	public class PropChangeInfo
 	{
-		private readonly object source;
-		private readonly object propId;
-		private readonly PropChangeInfo trigger;
-
 		/// <summary>Creates the info for a change of propId on source.</summary>
 		public PropChangeInfo( object source, object propId, PropChangeInfo trigger )
 		{
-			this.source = source;
-			this.propId = propId;
-			this.trigger = trigger;
+			this.Source = source;
+			this.PropId = propId;
+			this.Trigger = trigger;
 		}
 
 		/// <summary>The object whose property changed.</summary>
-		public object Source { get { return this.source; } }
-
-		/// <summary>Identifies the changed property.</summary>
-		public object PropId { get { return this.propId; } }
-
+		public object Source { get; }
+		/// <summary>The changed property.</summary>
+		public object PropId { get; }
 		/// <summary>The change that caused this one, or null.</summary>
-		public PropChangeInfo Trigger { get { return this.trigger; } }
+		public PropChangeInfo Trigger { get; }
 
-		/// <summary>With null: the innermost info of the chain; else the first info in the chain whose Source is source.</summary>
+		/// <summary>With null, the innermost info of the chain; else the first in the chain whose Source is source.</summary>
 		public PropChangeInfo FindTrigger( object source )
 		{
+			PropChangeInfo info = this;
 			if ( null == source )
 			{
-				PropChangeInfo info = this;
-				while ( null != info.trigger )
-					info = info.trigger;
+				while ( null != info.Trigger )
+					info = info.Trigger;
 				return info;
 			}
-
-			for ( PropChangeInfo info = this; null != info; info = info.trigger )
-			{
-				if ( object.ReferenceEquals( info.source, source ) )
-					return info;
-			}
-			return null;
+			while ( null != info && !object.ReferenceEquals( info.Source, source ) )
+				info = info.Trigger;
+			return info;
 		}
 	}
 
@@ -77,7 +64,7 @@ namespace Infragistics.Shared
 	{
 		private readonly string licenseKey;
 
-		/// <summary>Creates a licence with the given key.</summary>
+		/// <summary>Creates a licence with its key.</summary>
 		protected UltraLicense( string licenseKey )
 		{
 			this.licenseKey = licenseKey;
@@ -95,11 +82,11 @@ namespace Infragistics.Shared
 	/// <summary>Licence provider that never grants a licence.</summary>
 	public class UltraLicenseProvider : LicenseProvider
 	{
-		/// <summary>Always throws FileNotFoundException: no licence file exists here.</summary>
+		/// <summary>Always throws FileNotFoundException.</summary>
 		public override License GetLicense( LicenseContext context, Type type, object instance, bool allowExceptions )
 		{
-			// There is no licence file here, so no licence is ever granted: whatever the context, file, setting
-			// or date, this throws, and the component's constructor handles FileNotFoundException.
+			// No licence file exists here, so no licence is ever granted: whatever the context, file, setting or date,
+			// this throws, and the licensed component's constructor catches FileNotFoundException.
 			throw new System.IO.FileNotFoundException( "No licence file for " + type.FullName );
 		}
 	}
@@ -141,7 +128,7 @@ namespace Infragistics.Shared
 		{
 		}
 
-		/// <summary>Looks the category name up through SR.</summary>
+		/// <summary>Looks the category up through SR.</summary>
 		protected override string GetLocalizedString( string value )
 		{
 			return SR.GetString( value );

@@ -18,9 +18,7 @@ namespace Infragistics.Win
 		/// <summary>Raises PropertyChanged.</summary>
 		protected virtual void OnPropertyChanged( PropertyChangedEventArgs e )
 		{
-			PropertyChangedEventHandler handler = this.PropertyChanged;
-			if ( null != handler )
-				handler( this, e );
+			this.PropertyChanged?.Invoke( this, e );
 		}
 
 		/// <summary>Creates the role that resolves this component's styles.</summary>
@@ -29,28 +27,21 @@ namespace Infragistics.Win
 		/// <summary>The component's role, created once.</summary>
 		public AppStyling.ComponentRole ComponentRole
 		{
-			get
-			{
-				if ( null == this.componentRole )
-					this.componentRole = this.CreateComponentRole();
-				return this.componentRole;
-			}
+			get { return this.componentRole ?? ( this.componentRole = this.CreateComponentRole() ); }
 		}
 	}
 
 	/// <summary>Arguments of a property change.</summary>
 	public class PropertyChangedEventArgs : EventArgs
 	{
-		private readonly PropChangeInfo changeInfo;
-
 		/// <summary>Creates the arguments for a change.</summary>
 		public PropertyChangedEventArgs( PropChangeInfo changeInfo )
 		{
-			this.changeInfo = changeInfo;
+			this.ChangeInfo = changeInfo;
 		}
 
 		/// <summary>The change.</summary>
-		public PropChangeInfo ChangeInfo { get { return this.changeInfo; } }
+		public PropChangeInfo ChangeInfo { get; }
 	}
 
 	/// <summary>Handles a property change.</summary>
@@ -58,49 +49,24 @@ namespace Infragistics.Win
 
 	/// <summary>A boolean that may be left to a default.</summary>
 	public enum DefaultableBoolean { Default, True, False }
-
 	/// <summary>An orientation that may be left to a default.</summary>
 	public enum DefaultableOrientation { Default, Horizontal, Vertical }
-
 	/// <summary>Border style of an element.</summary>
 	public enum UIElementBorderStyle { Default, None, Solid, Inset, Raised }
-
 	/// <summary>Button style of an element.</summary>
 	public enum UIElementButtonStyle { Default, Button, Flat, OfficeXPToolbarButton, Office2007IconButton }
-
 	/// <summary>When images are scaled.</summary>
 	public enum ScaleImage { Never, OnlyWhenNeeded, Always }
-
 	/// <summary>Speed of an animation.</summary>
 	public enum AnimationSpeed { StandardSpeed, Fast, Slow }
-
 	/// <summary>Style of a background gradient.</summary>
 	public enum GradientStyle { Default, None, Vertical, Horizontal, GlassBottomUp }
-
 	/// <summary>What a gradient is aligned to.</summary>
 	public enum GradientAlignment { Default, Element, Client, Form }
 
 	/// <summary>Appearance properties.</summary>
 	[Flags]
-	public enum AppearancePropFlags
-	{
-		/// <summary>Back colour.</summary>
-		BackColor = 1,
-		/// <summary>Second back colour.</summary>
-		BackColor2 = 2,
-		/// <summary>Gradient style.</summary>
-		BackGradientStyle = 4,
-		/// <summary>Gradient alignment.</summary>
-		BackGradientAlignment = 8,
-		/// <summary>3-D border base colour.</summary>
-		BorderColor3DBase = 16,
-		/// <summary>Fore colour.</summary>
-		ForeColor = 32,
-		/// <summary>Bold font.</summary>
-		FontBold = 64,
-		/// <summary>All of them.</summary>
-		AllRender = 127,
-	}
+	public enum AppearancePropFlags { BackColor = 1, BackColor2 = 2, BackGradientStyle = 4, BackGradientAlignment = 8, BorderColor3DBase = 16, ForeColor = 32, FontBold = 64, AllRender = 127 }
 
 	/// <summary>A set of appearance properties, each marked when set.</summary>
 	public struct AppearanceData
@@ -113,22 +79,16 @@ namespace Infragistics.Win
 
 		/// <summary>Back colour.</summary>
 		public Color BackColor { get { return this.backColor; } set { this.backColor = value; this.setProps |= AppearancePropFlags.BackColor; } }
-
 		/// <summary>Second back colour.</summary>
 		public Color BackColor2 { get { return this.backColor2; } set { this.backColor2 = value; this.setProps |= AppearancePropFlags.BackColor2; } }
-
 		/// <summary>3-D border base colour.</summary>
 		public Color BorderColor3DBase { get { return this.borderColor3DBase; } set { this.borderColor3DBase = value; this.setProps |= AppearancePropFlags.BorderColor3DBase; } }
-
 		/// <summary>Fore colour.</summary>
 		public Color ForeColor { get { return this.foreColor; } set { this.foreColor = value; this.setProps |= AppearancePropFlags.ForeColor; } }
-
 		/// <summary>Gradient style.</summary>
 		public GradientStyle BackGradientStyle { get { return this.backGradientStyle; } set { this.backGradientStyle = value; this.setProps |= AppearancePropFlags.BackGradientStyle; } }
-
 		/// <summary>Gradient alignment.</summary>
 		public GradientAlignment BackGradientAlignment { get { return this.backGradientAlignment; } set { this.backGradientAlignment = value; this.setProps |= AppearancePropFlags.BackGradientAlignment; } }
-
 		/// <summary>Bold font.</summary>
 		public DefaultableBoolean FontBold { get { return this.fontBold; } set { this.fontBold = value; this.setProps |= AppearancePropFlags.FontBold; } }
 
@@ -137,6 +97,8 @@ namespace Infragistics.Win
 		{
 			return 0 != ( this.setProps & props );
 		}
+
+		internal AppearancePropFlags SetProps { get { return this.setProps; } }
 	}
 
 	/// <summary>An appearance whose set properties merge into AppearanceData.</summary>
@@ -146,72 +108,42 @@ namespace Infragistics.Win
 
 		/// <summary>Back colour.</summary>
 		public Color BackColor { get { return this.data.BackColor; } set { this.data.BackColor = value; } }
-
 		/// <summary>Second back colour.</summary>
 		public Color BackColor2 { get { return this.data.BackColor2; } set { this.data.BackColor2 = value; } }
-
 		/// <summary>3-D border base colour.</summary>
 		public Color BorderColor3DBase { get { return this.data.BorderColor3DBase; } set { this.data.BorderColor3DBase = value; } }
-
 		/// <summary>Fore colour.</summary>
 		public Color ForeColor { get { return this.data.ForeColor; } set { this.data.ForeColor = value; } }
-
 		/// <summary>Gradient style.</summary>
 		public GradientStyle BackGradientStyle { get { return this.data.BackGradientStyle; } set { this.data.BackGradientStyle = value; } }
-
 		/// <summary>Gradient alignment.</summary>
 		public GradientAlignment BackGradientAlignment { get { return this.data.BackGradientAlignment; } set { this.data.BackGradientAlignment = value; } }
-
 		/// <summary>Bold font.</summary>
 		public DefaultableBoolean FontBold { get { return this.data.FontBold; } set { this.data.FontBold = value; } }
 
-		/// <summary>Copies each property set here, requested and not yet in data, and clears its request bit.</summary>
+		/// <summary>Copies each property set here, requested and not yet set in data, and clears its request bit.</summary>
 		public void MergeData( ref AppearanceData data, ref AppearancePropFlags requestedProps )
 		{
-			if ( this.Takes( AppearancePropFlags.BackColor, ref data, ref requestedProps ) )
-				data.BackColor = this.data.BackColor;
-			if ( this.Takes( AppearancePropFlags.BackColor2, ref data, ref requestedProps ) )
-				data.BackColor2 = this.data.BackColor2;
-			if ( this.Takes( AppearancePropFlags.BackGradientStyle, ref data, ref requestedProps ) )
-				data.BackGradientStyle = this.data.BackGradientStyle;
-			if ( this.Takes( AppearancePropFlags.BackGradientAlignment, ref data, ref requestedProps ) )
-				data.BackGradientAlignment = this.data.BackGradientAlignment;
-			if ( this.Takes( AppearancePropFlags.BorderColor3DBase, ref data, ref requestedProps ) )
-				data.BorderColor3DBase = this.data.BorderColor3DBase;
-			if ( this.Takes( AppearancePropFlags.ForeColor, ref data, ref requestedProps ) )
-				data.ForeColor = this.data.ForeColor;
-			if ( this.Takes( AppearancePropFlags.FontBold, ref data, ref requestedProps ) )
-				data.FontBold = this.data.FontBold;
-		}
-
-		private bool Takes( AppearancePropFlags prop, ref AppearanceData data, ref AppearancePropFlags requestedProps )
-		{
-			if ( 0 == ( requestedProps & prop ) || !this.data.HasPropertyBeenSet( prop ) || data.HasPropertyBeenSet( prop ) )
-				return false;
-			requestedProps &= ~prop;
-			return true;
+			AppearancePropFlags take = this.data.SetProps & requestedProps & ~data.SetProps;
+			if ( 0 != ( take & AppearancePropFlags.BackColor ) ) data.BackColor = this.data.BackColor;
+			if ( 0 != ( take & AppearancePropFlags.BackColor2 ) ) data.BackColor2 = this.data.BackColor2;
+			if ( 0 != ( take & AppearancePropFlags.BackGradientStyle ) ) data.BackGradientStyle = this.data.BackGradientStyle;
+			if ( 0 != ( take & AppearancePropFlags.BackGradientAlignment ) ) data.BackGradientAlignment = this.data.BackGradientAlignment;
+			if ( 0 != ( take & AppearancePropFlags.BorderColor3DBase ) ) data.BorderColor3DBase = this.data.BorderColor3DBase;
+			if ( 0 != ( take & AppearancePropFlags.ForeColor ) ) data.ForeColor = this.data.ForeColor;
+			if ( 0 != ( take & AppearancePropFlags.FontBold ) ) data.FontBold = this.data.FontBold;
+			requestedProps &= ~take;
 		}
 	}
 
 	/// <summary>A collection of appearances (field type only).</summary>
-	public class AppearancesCollection
-	{
-	}
-
+	public class AppearancesCollection { }
 	/// <summary>Holds an appearance (field type only).</summary>
-	public class AppearanceHolder
-	{
-	}
-
+	public class AppearanceHolder { }
 	/// <summary>A tool tip (field type only).</summary>
-	public class ToolTip
-	{
-	}
-
+	public class ToolTip { }
 	/// <summary>Manages a control's parent (field type only).</summary>
-	public class ControlParentManager
-	{
-	}
+	public class ControlParentManager { }
 
 	/// <summary>A control drawn through a UIElement tree.</summary>
 	public interface IUltraControlElement
@@ -230,32 +162,26 @@ namespace Infragistics.Win
 	/// <summary>General helpers.</summary>
 	public static class Utilities
 	{
-		/// <summary>Whether a permission Assert can be made here.</summary>
-		public static bool CanAssert
-		{
-			get { return AppDomain.CurrentDomain.IsFullyTrusted; }
-		}
+		/// <summary>Whether a permission Assert can be made here (only with full trust).</summary>
+		public static bool CanAssert { get { return AppDomain.CurrentDomain.IsFullyTrusted; } }
 
-		/// <summary>Returns a new font of the tallest among baseFont and each appearance that sets FontBold.</summary>
+		/// <summary>A new font: the tallest of baseFont and of each appearance's FontBold variant.</summary>
 		public static Font CreateLargestFont( AppearanceData[] appearances, Font baseFont, TextFormatFlags flags )
 		{
 			FontStyle bestStyle = baseFont.Style;
 			int bestHeight = TextRenderer.MeasureText( "Wg", baseFont, Size.Empty, flags ).Height;
-			if ( null != appearances )
+			foreach ( AppearanceData appearance in appearances ?? new AppearanceData[ 0 ] )
 			{
-				foreach ( AppearanceData appearance in appearances )
+				if ( !appearance.HasPropertyBeenSet( AppearancePropFlags.FontBold ) || DefaultableBoolean.Default == appearance.FontBold )
+					continue;
+				FontStyle style = DefaultableBoolean.True == appearance.FontBold ? baseFont.Style | FontStyle.Bold : baseFont.Style & ~FontStyle.Bold;
+				using ( Font font = new Font( baseFont, style ) )
 				{
-					if ( !appearance.HasPropertyBeenSet( AppearancePropFlags.FontBold ) || DefaultableBoolean.Default == appearance.FontBold )
-						continue;
-					FontStyle style = DefaultableBoolean.True == appearance.FontBold ? baseFont.Style | FontStyle.Bold : baseFont.Style & ~FontStyle.Bold;
-					using ( Font font = new Font( baseFont, style ) )
+					int height = TextRenderer.MeasureText( "Wg", font, Size.Empty, flags ).Height;
+					if ( height > bestHeight )
 					{
-						int height = TextRenderer.MeasureText( "Wg", font, Size.Empty, flags ).Height;
-						if ( height > bestHeight )
-						{
-							bestHeight = height;
-							bestStyle = style;
-						}
+						bestHeight = height;
+						bestStyle = style;
 					}
 				}
 			}
@@ -266,60 +192,44 @@ namespace Infragistics.Win
 	/// <summary>Drawing helpers.</summary>
 	public static class DrawUtility
 	{
-		/// <summary>Flags for single-line GDI text, right-to-left when the control is.</summary>
+		/// <summary>Flags for single-line GDI text; right-to-left when the control is.</summary>
 		public static TextFormatFlags GetGdiDrawStringFlags( object component )
 		{
 			TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.NoPadding | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis;
 			Control control = component as Control;
-			if ( null != control && RightToLeft.Yes == control.RightToLeft )
-				flags |= TextFormatFlags.RightToLeft;
-			return flags;
+			return null != control && RightToLeft.Yes == control.RightToLeft ? flags | TextFormatFlags.RightToLeft : flags;
 		}
 	}
 
 	/// <summary>Colour helpers.</summary>
 	public static class XPItemColor
 	{
-		/// <summary>Colour from hue (degrees), luminosity and saturation (0-1).</summary>
+		/// <summary>Colour from hue (degrees), luminosity and saturation (0-1), as Color.GetHue/GetBrightness/GetSaturation give them.</summary>
 		public static Color ColorFromHLS( float hue, float luminosity, float saturation )
 		{
-			if ( saturation <= 0 )
-			{
-				int grey = ToByte( luminosity );
-				return Color.FromArgb( grey, grey, grey );
-			}
-			float h = ( ( hue % 360f ) + 360f ) % 360f / 360f;
+			float h = ( hue % 360f + 360f ) % 360f / 360f;
 			float q = luminosity < 0.5f ? luminosity * ( 1 + saturation ) : luminosity + saturation - luminosity * saturation;
 			float p = 2 * luminosity - q;
-			return Color.FromArgb( ToByte( HueToRgb( p, q, h + 1f / 3 ) ), ToByte( HueToRgb( p, q, h ) ), ToByte( HueToRgb( p, q, h - 1f / 3 ) ) );
+			return Color.FromArgb( Channel( p, q, h + 1f / 3 ), Channel( p, q, h ), Channel( p, q, h - 1f / 3 ) );
 		}
 
-		private static float HueToRgb( float p, float q, float t )
+		private static int Channel( float p, float q, float t )
 		{
-			if ( t < 0 ) t += 1;
-			if ( t > 1 ) t -= 1;
-			if ( t < 1f / 6 ) return p + ( q - p ) * 6 * t;
-			if ( t < 0.5f ) return q;
-			if ( t < 2f / 3 ) return p + ( q - p ) * ( 2f / 3 - t ) * 6;
-			return p;
-		}
-
-		private static int ToByte( float value )
-		{
-			return Math.Max( 0, Math.Min( 255, (int)Math.Round( value * 255 ) ) );
+			t = t < 0 ? t + 1 : t > 1 ? t - 1 : t;
+			float v = t < 1f / 6 ? p + ( q - p ) * 6 * t : t < 0.5f ? q : t < 2f / 3 ? p + ( q - p ) * ( 2f / 3 - t ) * 6 : p;
+			return Math.Max( 0, Math.Min( 255, (int)Math.Round( v * 255 ) ) );
 		}
 	}
 
 	/// <summary>Office 2007 colour schemes.</summary>
 	public enum Office2007ColorScheme { Blue, Silver, Black }
 
-	/// <summary>Office 2007 theme colours for the current scheme.</summary>
+	/// <summary>Office 2007 theme colours of the current scheme.</summary>
 	public class Office2007ColorTable
 	{
-		private static readonly Office2007ColorTable colors = new Office2007ColorTable();
-		private static Office2007ColorScheme colorScheme = Office2007ColorScheme.Blue;
+		private static Office2007ColorScheme colorScheme;
 
-		/// <summary>Raised (with a null sender) when ColorScheme changes.</summary>
+		/// <summary>Raised, with a null sender, when ColorScheme changes.</summary>
 		public static event EventHandler ColorSchemeChanged;
 
 		/// <summary>The current scheme.</summary>
@@ -331,41 +241,27 @@ namespace Infragistics.Win
 				if ( value == colorScheme )
 					return;
 				colorScheme = value;
-				EventHandler handler = ColorSchemeChanged;
-				if ( null != handler )
-					handler( null, EventArgs.Empty );
+				ColorSchemeChanged?.Invoke( null, EventArgs.Empty );
 			}
 		}
 
 		/// <summary>The colour table.</summary>
-		public static Office2007ColorTable Colors { get { return colors; } }
+		public static Office2007ColorTable Colors { get; } = new Office2007ColorTable();
 
 		/// <summary>Back colour of a tab header area.</summary>
 		public Color TabHeaderAreaBackColor
 		{
-			get
-			{
-				switch ( colorScheme )
-				{
-					case Office2007ColorScheme.Silver: return Color.FromArgb( 208, 212, 221 );
-					case Office2007ColorScheme.Black: return Color.FromArgb( 83, 83, 83 );
-					default: return Color.FromArgb( 191, 219, 255 );
-				}
-			}
+			get { return Office2007ColorScheme.Black == colorScheme ? Color.FromArgb( 83, 83, 83 ) : Office2007ColorScheme.Silver == colorScheme ? Color.FromArgb( 208, 212, 221 ) : Color.FromArgb( 191, 219, 255 ); }
 		}
 	}
 
 	/// <summary>Visual Studio 2005 theme colours.</summary>
 	public class VisualStudio2005ColorTable
 	{
-		private static readonly VisualStudio2005ColorTable colors = new VisualStudio2005ColorTable();
-
 		/// <summary>The colour table.</summary>
-		public static VisualStudio2005ColorTable Colors { get { return colors; } }
-
+		public static VisualStudio2005ColorTable Colors { get; } = new VisualStudio2005ColorTable();
 		/// <summary>Dark end of the dock tab area gradient.</summary>
 		public Color DockManagerTabAreaGradientDark { get { return Color.FromArgb( 229, 229, 215 ); } }
-
 		/// <summary>Light end of the dock tab area gradient.</summary>
 		public Color DockManagerTabAreaGradientLight { get { return Color.FromArgb( 243, 241, 230 ); } }
 	}
@@ -373,14 +269,10 @@ namespace Infragistics.Win
 	/// <summary>Visual Studio 2008 theme colours.</summary>
 	public class VisualStudio2008ColorTable
 	{
-		private static readonly VisualStudio2008ColorTable colors = new VisualStudio2008ColorTable();
-
 		/// <summary>The colour table.</summary>
-		public static VisualStudio2008ColorTable Colors { get { return colors; } }
-
+		public static VisualStudio2008ColorTable Colors { get; } = new VisualStudio2008ColorTable();
 		/// <summary>Dark end of the dock tab area gradient.</summary>
 		public Color DockManagerTabAreaGradientDark { get { return Color.FromArgb( 41, 57, 85 ); } }
-
 		/// <summary>Light end of the dock tab area gradient.</summary>
 		public Color DockManagerTabAreaGradientLight { get { return Color.FromArgb( 77, 96, 130 ); } }
 	}
@@ -390,12 +282,11 @@ namespace Infragistics.Win
 	{
 		/// <summary>Window messages.</summary>
 		public enum WM { GETMINMAXINFO = 0x24, NCRBUTTONUP = 0xA5 }
-
 		/// <summary>GetWindowLong indexes.</summary>
 		public enum GWL { _STYLE = -16, _EXSTYLE = -20 }
 	}
 
-	/// <summary>Window metrics computed from the form itself (no user32 on this OS).</summary>
+	/// <summary>Window styles and frames computed from the form itself (no user32 on this OS).</summary>
 	public class NativeWindowMethods
 	{
 		private const int WS_BORDER = 0x00800000, WS_CAPTION = 0x00C00000, WS_THICKFRAME = 0x00040000, WS_SYSMENU = 0x00080000;
@@ -405,10 +296,8 @@ namespace Infragistics.Win
 		[StructLayout( LayoutKind.Sequential )]
 		public struct POINT
 		{
-			/// <summary>X.</summary>
-			public int X;
-			/// <summary>Y.</summary>
-			public int Y;
+			/// <summary>Coordinates.</summary>
+			public int X, Y;
 
 			/// <summary>Creates a point.</summary>
 			public POINT( int x, int y )
@@ -428,16 +317,11 @@ namespace Infragistics.Win
 			/// <summary>Rectangle from left, top, width and height.</summary>
 			public static RECT FromLTWH( int left, int top, int width, int height )
 			{
-				RECT rect;
-				rect.Left = left;
-				rect.Top = top;
-				rect.Right = left + width;
-				rect.Bottom = top + height;
-				return rect;
+				return new RECT { Left = left, Top = top, Right = left + width, Bottom = top + height };
 			}
 		}
 
-		/// <summary>Sizes of a window as in WM_GETMINMAXINFO.</summary>
+		/// <summary>Sizes of a window, as in WM_GETMINMAXINFO.</summary>
 		[StructLayout( LayoutKind.Sequential )]
 		public struct MINMAXINFO
 		{
@@ -445,54 +329,35 @@ namespace Infragistics.Win
 			public POINT ptReserved, ptMaxSize, ptMaxPosition, ptMinTrackSize, ptMaxTrackSize;
 		}
 
-		/// <summary>Win32 style (GWL _STYLE) or extended style (GWL _EXSTYLE) bits of a form; 0 otherwise.</summary>
+		/// <summary>The Win32 style (GWL _STYLE) or extended style (GWL _EXSTYLE) bits of a form; 0 otherwise.</summary>
 		public static IntPtr GetWindowLong( IntPtr hWnd, int nIndex )
 		{
 			Form form = Control.FromHandle( hWnd ) as Form;
 			if ( null == form )
 				return IntPtr.Zero;
-
 			FormBorderStyle border = form.FormBorderStyle;
+			bool tool = FormBorderStyle.FixedToolWindow == border || FormBorderStyle.SizableToolWindow == border;
 			int bits = 0;
 			if ( (int)WinApi.GWL._STYLE == nIndex && FormBorderStyle.None != border )
 			{
-				bits |= WS_CAPTION;
+				bits = WS_CAPTION;
 				if ( FormBorderStyle.Sizable == border || FormBorderStyle.SizableToolWindow == border )
 					bits |= WS_THICKFRAME;
 				if ( form.ControlBox )
-				{
-					bits |= WS_SYSMENU;
-					if ( form.MaximizeBox )
-						bits |= WS_MAXIMIZEBOX;
-					if ( form.MinimizeBox )
-						bits |= WS_MINIMIZEBOX;
-				}
+					bits |= WS_SYSMENU | ( form.MaximizeBox ? WS_MAXIMIZEBOX : 0 ) | ( form.MinimizeBox ? WS_MINIMIZEBOX : 0 );
 			}
 			else if ( (int)WinApi.GWL._EXSTYLE == nIndex )
-			{
-				if ( FormBorderStyle.FixedToolWindow == border || FormBorderStyle.SizableToolWindow == border )
-					bits |= WS_EX_TOOLWINDOW;
-				if ( form.IsMdiChild )
-					bits |= WS_EX_MDICHILD;
-			}
+				bits = ( tool ? WS_EX_TOOLWINDOW : 0 ) | ( form.IsMdiChild ? WS_EX_MDICHILD : 0 );
 			return new IntPtr( bits );
 		}
 
-		/// <summary>Grows rect by the frame, caption and menu the styles imply.</summary>
+		/// <summary>Grows rect by the frame, caption and menu the styles imply; returns true.</summary>
 		public static bool AdjustWindowRectEx( ref RECT rect, int style, bool hasMenu, int exStyle )
 		{
-			Size border = Size.Empty;
-			if ( 0 != ( style & WS_THICKFRAME ) )
-				border = SystemInformation.FrameBorderSize;
-			else if ( 0 != ( style & WS_BORDER ) )
-				border = SystemInformation.BorderSize;
-
-			int top = border.Height;
+			Size border = 0 != ( style & WS_THICKFRAME ) ? SystemInformation.FrameBorderSize : 0 != ( style & WS_BORDER ) ? SystemInformation.BorderSize : Size.Empty;
+			int top = border.Height + ( hasMenu ? SystemInformation.MenuHeight : 0 );
 			if ( WS_CAPTION == ( style & WS_CAPTION ) )
 				top += 0 != ( exStyle & WS_EX_TOOLWINDOW ) ? SystemInformation.ToolWindowCaptionHeight : SystemInformation.CaptionHeight;
-			if ( hasMenu )
-				top += SystemInformation.MenuHeight;
-
 			rect.Left -= border.Width;
 			rect.Right += border.Width;
 			rect.Top -= top;
