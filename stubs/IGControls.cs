@@ -14,12 +14,11 @@ namespace Infragistics.Win.IGControls
 	public class ContextMenuManager : IDisposable
 	{
 		private readonly ContextMenu contextMenu = new ContextMenu();
-		private readonly ContextMenuItemsCollection menuItems;
 
 		/// <summary>Creates an empty menu.</summary>
 		public ContextMenuManager()
 		{
-			this.menuItems = new ContextMenuItemsCollection( this.contextMenu );
+			this.MenuItems = new ContextMenuItemsCollection( this.contextMenu );
 			this.contextMenu.Popup += this.OnContextMenuPopup;
 		}
 
@@ -28,22 +27,14 @@ namespace Infragistics.Win.IGControls
 
 		/// <summary>Whether touch metrics are used.</summary>
 		public bool TouchMetricsEnabled { get; set; }
-
 		/// <summary>The menu's look.</summary>
 		public MenuStyle Style { get; set; }
-
 		/// <summary>The menu's reading order.</summary>
-		public RightToLeft RightToLeft
-		{
-			get { return this.contextMenu.RightToLeft; }
-			set { this.contextMenu.RightToLeft = value; }
-		}
-
+		public RightToLeft RightToLeft { get { return this.contextMenu.RightToLeft; } set { this.contextMenu.RightToLeft = value; } }
 		/// <summary>The control the menu was last shown over.</summary>
 		public Control SourceControl { get { return this.contextMenu.SourceControl; } }
-
 		/// <summary>The menu's items.</summary>
-		public ContextMenuItemsCollection MenuItems { get { return this.menuItems; } }
+		public ContextMenuItemsCollection MenuItems { get; }
 
 		/// <summary>Makes this the control's context menu.</summary>
 		public void ApplyToControl( Control control )
@@ -54,11 +45,11 @@ namespace Infragistics.Win.IGControls
 		/// <summary>Clears the control's context menu when it is this one.</summary>
 		public void RemoveFromControlIfNeeded( Control control )
 		{
-			if ( null != control && control.ContextMenu == this.contextMenu )
+			if ( null != control && this.contextMenu == control.ContextMenu )
 				control.ContextMenu = null;
 		}
 
-		/// <summary>Shows the menu at a point of the control.</summary>
+		/// <summary>Shows the menu at a point of the control (on Mono this returns when the menu closes).</summary>
 		public void Show( Control control, Point pos )
 		{
 			this.contextMenu.Show( control, pos );
@@ -76,19 +67,17 @@ namespace Infragistics.Win.IGControls
 			return null != form.Menu;
 		}
 
-		/// <summary>Releases the menu.</summary>
+		/// <summary>Releases the menu and its items.</summary>
 		public void Dispose()
 		{
 			this.contextMenu.Popup -= this.OnContextMenuPopup;
-			this.menuItems.Clear();
+			this.MenuItems.Clear();
 			this.contextMenu.Dispose();
 		}
 
 		private void OnContextMenuPopup( object sender, EventArgs e )
 		{
-			EventHandler handler = this.Popup;
-			if ( null != handler )
-				handler( this, e );
+			this.Popup?.Invoke( this, e );
 		}
 	}
 
@@ -103,13 +92,18 @@ namespace Infragistics.Win.IGControls
 			this.menu = menu;
 		}
 
+		/// <summary>Number of items, separators included.</summary>
+		public int Count { get { return this.items.Count; } }
+		/// <summary>The item at an index.</summary>
+		public ContextMenuItem this[ int index ] { get { return this.items[ index ]; } }
+
 		/// <summary>Adds an empty item.</summary>
 		public ContextMenuItem Add()
 		{
 			return this.Add( string.Empty, null );
 		}
 
-		/// <summary>Adds an item with text and click handler.</summary>
+		/// <summary>Adds an item with its text and click handler.</summary>
 		public ContextMenuItem Add( string text, EventHandler onClick )
 		{
 			ContextMenuItem item = new ContextMenuItem( this, new MenuItem( text ) );
@@ -133,12 +127,6 @@ namespace Infragistics.Win.IGControls
 				item.Dispose();
 		}
 
-		/// <summary>Number of items, separators included.</summary>
-		public int Count { get { return this.items.Count; } }
-
-		/// <summary>The item at an index.</summary>
-		public ContextMenuItem this[ int index ] { get { return this.items[ index ]; } }
-
 		/// <summary>Enumerates the items.</summary>
 		public IEnumerator GetEnumerator()
 		{
@@ -155,72 +143,47 @@ namespace Infragistics.Win.IGControls
 	/// <summary>A menu item over a Windows Forms MenuItem.</summary>
 	public class ContextMenuItem : IDisposable
 	{
-		private readonly MenuItem menuItem;
 		private ContextMenuItemsCollection owner;
 
 		internal ContextMenuItem( ContextMenuItemsCollection owner, MenuItem menuItem )
 		{
 			this.owner = owner;
-			this.menuItem = menuItem;
-			this.menuItem.Click += this.OnMenuItemClick;
+			this.MenuItem = menuItem;
+			this.MenuItem.Click += this.OnMenuItemClick;
 		}
 
-		internal MenuItem MenuItem { get { return this.menuItem; } }
+		internal MenuItem MenuItem { get; }
 
 		/// <summary>Raised when the item is clicked.</summary>
 		public event EventHandler Click;
 
 		/// <summary>The item's text.</summary>
-		public string Text
-		{
-			get { return this.menuItem.Text; }
-			set { this.menuItem.Text = value; }
-		}
-
+		public string Text { get { return this.MenuItem.Text; } set { this.MenuItem.Text = value; } }
 		/// <summary>User data.</summary>
-		public object Tag
-		{
-			get { return this.menuItem.Tag; }
-			set { this.menuItem.Tag = value; }
-		}
-
+		public object Tag { get { return this.MenuItem.Tag; } set { this.MenuItem.Tag = value; } }
 		/// <summary>Whether the item can be clicked.</summary>
-		public bool Enabled
-		{
-			get { return this.menuItem.Enabled; }
-			set { this.menuItem.Enabled = value; }
-		}
-
+		public bool Enabled { get { return this.MenuItem.Enabled; } set { this.MenuItem.Enabled = value; } }
 		/// <summary>Whether the item shows a check mark.</summary>
-		public bool Checked
-		{
-			get { return this.menuItem.Checked; }
-			set { this.menuItem.Checked = value; }
-		}
+		public bool Checked { get { return this.MenuItem.Checked; } set { this.MenuItem.Checked = value; } }
 
 		/// <summary>Clicks the item.</summary>
 		public void PerformClick()
 		{
-			this.menuItem.PerformClick();
+			this.MenuItem.PerformClick();
 		}
 
 		/// <summary>Removes the item from its menu and releases it.</summary>
 		public void Dispose()
 		{
-			if ( null != this.owner )
-			{
-				this.owner.Remove( this );
-				this.owner = null;
-			}
-			this.menuItem.Click -= this.OnMenuItemClick;
-			this.menuItem.Dispose();
+			this.owner?.Remove( this );
+			this.owner = null;
+			this.MenuItem.Click -= this.OnMenuItemClick;
+			this.MenuItem.Dispose();
 		}
 
 		private void OnMenuItemClick( object sender, EventArgs e )
 		{
-			EventHandler handler = this.Click;
-			if ( null != handler )
-				handler( this, e );
+			this.Click?.Invoke( this, e );
 		}
 	}
 }

@@ -25,40 +25,22 @@ namespace Infragistics.Win
 
 		/// <summary>The parent element, or null.</summary>
 		public UIElement Parent { get { return this.parent; } }
-
 		/// <summary>The child elements, in drawing order.</summary>
 		public List<UIElement> ChildElements { get { return this.childElements; } }
-
 		/// <summary>The object this element stands for.</summary>
 		public object Context { get { return this.context; } }
-
 		/// <summary>The element's bounds in control coordinates.</summary>
 		public Rectangle Rect { get; set; }
-
 		/// <summary>Text drawn in the element.</summary>
 		public string Text { get; set; }
-
 		/// <summary>Fill colour; Empty leaves it unfilled.</summary>
 		public Color BackColor { get; set; }
-
 		/// <summary>Text colour; Empty draws in SystemColors.ControlText.</summary>
 		public Color ForeColor { get; set; }
-
 		/// <summary>Border colour; Empty draws no border.</summary>
 		public Color BorderColor { get; set; }
-
 		/// <summary>Text font; when not set, the control's font.</summary>
-		public Font Font
-		{
-			get
-			{
-				if ( null != this.font )
-					return this.font;
-				ControlUIElementBase controlElement = this.ControlElement;
-				return null != controlElement && null != controlElement.Control ? controlElement.Control.Font : null;
-			}
-			set { this.font = value; }
-		}
+		public Font Font { get { return this.font ?? this.ControlElement?.Control?.Font; } set { this.font = value; } }
 
 		/// <summary>The root control element of this element's tree.</summary>
 		public ControlUIElementBase ControlElement

@@ -16,65 +16,35 @@ namespace Infragistics.Win.UltraWinTabs
 	{
 		/// <summary>Fills the tab's context menu.</summary>
 		void InitializeMenu( IGControls.ContextMenuManager menu );
-
 		/// <summary>Resolves the tab's appearance for a state.</summary>
 		void ResolveAppearance( TabState tabState, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, AppStyling.UIRole role, AppStyling.ResolutionOrder resolutionOrder );
-
 		/// <summary>Whether the tab may be closed.</summary>
 		bool AllowClose { get; }
-
 		/// <summary>Whether the form is shown as an MDI tab.</summary>
 		bool IsMdiTab { get; set; }
-
 		/// <summary>Closes the tab.</summary>
 		void Close();
-
-		/// <summary>The tab's fixed width.</summary>
+		/// <summary>The tab's width.</summary>
 		int TabWidth { get; }
-
 		/// <summary>Identifies the tab.</summary>
 		object UniqueId { get; }
-
 		/// <summary>Whether the tab hot-tracks.</summary>
 		DefaultableBoolean HotTrack { get; }
-
 		/// <summary>The tab's text.</summary>
 		string Text { get; }
-
 		/// <summary>The tab's tool tip.</summary>
 		string ToolTip { get; }
-
 		/// <summary>Whether the tab shows an image.</summary>
 		bool HasTabImage { get; }
-
 		/// <summary>The tab's image list.</summary>
 		ImageList ImageList { get; }
-
 		/// <summary>The image colour drawn transparent.</summary>
 		Color ImageTransparentColor { get; }
 	}
 
 	/// <summary>States of a tab.</summary>
 	[System.Flags]
-	public enum TabState
-	{
-		/// <summary>No state.</summary>
-		Normal = 0,
-		/// <summary>Active.</summary>
-		Active = 1,
-		/// <summary>Pre-selected.</summary>
-		PreSelected = 2,
-		/// <summary>Selected.</summary>
-		SelectedTab = 4,
-		/// <summary>Hot-tracked.</summary>
-		HotTrack = 8,
-		/// <summary>Under the mouse.</summary>
-		Hover = 16,
-		/// <summary>Active and pre-selected.</summary>
-		ActiveAndPreSelected = Active | PreSelected,
-		/// <summary>Active and selected.</summary>
-		ActiveAndSelected = Active | SelectedTab,
-	}
+	public enum TabState { Normal = 0, Active = 1, PreSelected = 2, SelectedTab = 4, HotTrack = 8, Hover = 16, ActiveAndPreSelected = Active | PreSelected, ActiveAndSelected = Active | SelectedTab }
 
 	/// <summary>Look of the tabs.</summary>
 	public enum TabStyle { Default, InfragisticsTab, MultiTab, VisualStudio2005, Office2007Ribbon, VisualStudio2008 }
@@ -86,26 +56,20 @@ namespace Infragistics.Win.UltraWinTabs
 	public class TabRowUIElement : UIElement
 	{
 		/// <summary>Creates the element.</summary>
-		public TabRowUIElement( UIElement parent, object context ) : base( parent, context )
-		{
-		}
+		public TabRowUIElement( UIElement parent, object context ) : base( parent, context ) { }
 	}
 
 	/// <summary>A tab.</summary>
 	public class TabItemUIElement : UIElement
 	{
 		/// <summary>Creates the element.</summary>
-		public TabItemUIElement( UIElement parent, object context ) : base( parent, context )
-		{
-		}
+		public TabItemUIElement( UIElement parent, object context ) : base( parent, context ) { }
 	}
 
 	/// <summary>A button on a tab.</summary>
 	public class TabItemButtonUIElement : UIElement
 	{
 		/// <summary>Creates the element.</summary>
-		public TabItemButtonUIElement( UIElement parent, object context ) : base( parent, context )
-		{
-		}
+		public TabItemButtonUIElement( UIElement parent, object context ) : base( parent, context ) { }
 	}
 }
