@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinDock
 		ShowCloseButton, HorizontalCaptionGrabHandleWidth, VerticalCaptionGrabHandleHeight, WindowStyle, CaptionStyle,
 		UnpinnedTabStyle, CaptionButtonStyle, BorderStyleUnpinnedTabArea, BorderStyleSplitterBars, DragIndicatorStyle,
 		Closed, AllowClose, AllowMaximize, AllowMinimize, AllowFloating, CanDisplayAsMdiChild, IsMdiChild, TextTab, Text, MdiChildIcon,
-		Enabled, Visible, DefaultPaneSettings, DefaultGroupSettings, GroupSettings, Panes
+		Enabled, Visible, GroupSettings, Panes
 	}
 
 	/// <summary>

@@ -15,59 +15,46 @@ namespace Infragistics.Win.IGControls
 	{
 		private readonly ContextMenu contextMenu = new ContextMenu();
 
-		/// <summary>Creates an empty menu.</summary>
 		public ContextMenuManager()
 		{
 			this.MenuItems = new ContextMenuItemsCollection( this.contextMenu );
 			this.contextMenu.Popup += this.OnContextMenuPopup;
 		}
 
-		/// <summary>Raised when the menu is about to show.</summary>
 		public event EventHandler Popup;
 
-		/// <summary>Whether touch metrics are used.</summary>
 		public bool TouchMetricsEnabled { get; set; }
-		/// <summary>The menu's look.</summary>
 		public MenuStyle Style { get; set; }
-		/// <summary>The menu's reading order.</summary>
 		public RightToLeft RightToLeft { get { return this.contextMenu.RightToLeft; } set { this.contextMenu.RightToLeft = value; } }
-		/// <summary>The control the menu was last shown over.</summary>
 		public Control SourceControl { get { return this.contextMenu.SourceControl; } }
-		/// <summary>The menu's items.</summary>
 		public ContextMenuItemsCollection MenuItems { get; }
 
-		/// <summary>Makes this the control's context menu.</summary>
 		public void ApplyToControl( Control control )
 		{
 			control.ContextMenu = this.contextMenu;
 		}
 
-		/// <summary>Clears the control's context menu when it is this one.</summary>
 		public void RemoveFromControlIfNeeded( Control control )
 		{
 			if ( null != control && this.contextMenu == control.ContextMenu )
 				control.ContextMenu = null;
 		}
 
-		/// <summary>Shows the menu at a point of the control (on Mono this returns when the menu closes).</summary>
 		public void Show( Control control, Point pos )
 		{
 			this.contextMenu.Show( control, pos );
 		}
 
-		/// <summary>Whether the control has a Windows Forms context menu.</summary>
 		public static bool HasWindowsFormsContextMenu( Control control )
 		{
 			return null != control.ContextMenu;
 		}
 
-		/// <summary>Whether the form has a Windows Forms main menu.</summary>
 		public static bool HasWindowsFormsMainMenu( Form form )
 		{
 			return null != form.Menu;
 		}
 
-		/// <summary>Releases the menu and its items.</summary>
 		public void Dispose()
 		{
 			this.contextMenu.Popup -= this.OnContextMenuPopup;
@@ -92,18 +79,14 @@ namespace Infragistics.Win.IGControls
 			this.menu = menu;
 		}
 
-		/// <summary>Number of items, separators included.</summary>
 		public int Count { get { return this.items.Count; } }
-		/// <summary>The item at an index.</summary>
 		public ContextMenuItem this[ int index ] { get { return this.items[ index ]; } }
 
-		/// <summary>Adds an empty item.</summary>
 		public ContextMenuItem Add()
 		{
 			return this.Add( string.Empty, null );
 		}
 
-		/// <summary>Adds an item with its text and click handler.</summary>
 		public ContextMenuItem Add( string text, EventHandler onClick )
 		{
 			ContextMenuItem item = new ContextMenuItem( this, new MenuItem( text ) );
@@ -114,20 +97,17 @@ namespace Infragistics.Win.IGControls
 			return item;
 		}
 
-		/// <summary>Adds a separator.</summary>
 		public void AddSeparator()
 		{
 			this.Add( "-", null );
 		}
 
-		/// <summary>Removes and disposes every item.</summary>
 		public void Clear()
 		{
 			foreach ( ContextMenuItem item in this.items.ToArray() )
 				item.Dispose();
 		}
 
-		/// <summary>Enumerates the items.</summary>
 		public IEnumerator GetEnumerator()
 		{
 			return this.items.GetEnumerator();
@@ -154,25 +134,18 @@ namespace Infragistics.Win.IGControls
 
 		internal MenuItem MenuItem { get; }
 
-		/// <summary>Raised when the item is clicked.</summary>
 		public event EventHandler Click;
 
-		/// <summary>The item's text.</summary>
 		public string Text { get { return this.MenuItem.Text; } set { this.MenuItem.Text = value; } }
-		/// <summary>User data.</summary>
 		public object Tag { get { return this.MenuItem.Tag; } set { this.MenuItem.Tag = value; } }
-		/// <summary>Whether the item can be clicked.</summary>
 		public bool Enabled { get { return this.MenuItem.Enabled; } set { this.MenuItem.Enabled = value; } }
-		/// <summary>Whether the item shows a check mark.</summary>
 		public bool Checked { get { return this.MenuItem.Checked; } set { this.MenuItem.Checked = value; } }
 
-		/// <summary>Clicks the item.</summary>
 		public void PerformClick()
 		{
 			this.MenuItem.PerformClick();
 		}
 
-		/// <summary>Removes the item from its menu and releases it.</summary>
 		public void Dispose()
 		{
 			this.owner?.Remove( this );

@@ -14,7 +14,6 @@ namespace Infragistics.Shared
 			{ "ContextMenuDockable", "Dockable" }, { "ContextMenuAutoHide", "Auto Hide" },
 		};
 
-		/// <summary>The string for a key; an unknown key returns itself.</summary>
 		public static string GetString( string key )
 		{
 			string value;
@@ -25,7 +24,6 @@ namespace Infragistics.Shared
 	/// <summary>A property change and the change that triggered it.</summary>
 	public class PropChangeInfo
 	{
-		/// <summary>Creates the info for a change of propId on source.</summary>
 		public PropChangeInfo( object source, object propId, PropChangeInfo trigger )
 		{
 			this.Source = source;
@@ -33,14 +31,10 @@ namespace Infragistics.Shared
 			this.Trigger = trigger;
 		}
 
-		/// <summary>The object whose property changed.</summary>
 		public object Source { get; }
-		/// <summary>The changed property.</summary>
 		public object PropId { get; }
-		/// <summary>The change that caused this one, or null.</summary>
 		public PropChangeInfo Trigger { get; }
 
-		/// <summary>With null, the innermost info of the chain; else the first in the chain whose Source is source.</summary>
 		public PropChangeInfo FindTrigger( object source )
 		{
 			PropChangeInfo info = this;
@@ -64,16 +58,13 @@ namespace Infragistics.Shared
 	{
 		private readonly string licenseKey;
 
-		/// <summary>Creates a licence with its key.</summary>
 		protected UltraLicense( string licenseKey )
 		{
 			this.licenseKey = licenseKey;
 		}
 
-		/// <summary>The licence key.</summary>
 		public override string LicenseKey { get { return this.licenseKey; } }
 
-		/// <summary>Nothing to release.</summary>
 		public override void Dispose()
 		{
 		}
@@ -82,7 +73,6 @@ namespace Infragistics.Shared
 	/// <summary>Licence provider that never grants a licence.</summary>
 	public class UltraLicenseProvider : LicenseProvider
 	{
-		/// <summary>Always throws FileNotFoundException.</summary>
 		public override License GetLicense( LicenseContext context, Type type, object instance, bool allowExceptions )
 		{
 			// No licence file exists here, so no licence is ever granted: whatever the context, file, setting or date,
@@ -97,7 +87,6 @@ namespace Infragistics.Shared
 	{
 		private readonly string productName;
 
-		/// <summary>Creates the attribute for a product.</summary>
 		public UltraLicenseAttribute( string productName )
 		{
 			this.productName = productName;
@@ -107,14 +96,12 @@ namespace Infragistics.Shared
 	/// <summary>A component that holds an UltraLicense.</summary>
 	public interface IUltraLicensedComponent
 	{
-		/// <summary>The component's licence.</summary>
 		UltraLicense License { get; }
 	}
 
 	/// <summary>Description looked up through SR.</summary>
 	public class LocalizedDescriptionAttribute : DescriptionAttribute
 	{
-		/// <summary>Creates the description for a string key.</summary>
 		public LocalizedDescriptionAttribute( string key ) : base( SR.GetString( key ) )
 		{
 		}
@@ -123,12 +110,10 @@ namespace Infragistics.Shared
 	/// <summary>Category looked up through SR.</summary>
 	public class LocalizedCategoryAttribute : CategoryAttribute
 	{
-		/// <summary>Creates the category for a string key.</summary>
 		public LocalizedCategoryAttribute( string key ) : base( key )
 		{
 		}
 
-		/// <summary>Looks the category up through SR.</summary>
 		protected override string GetLocalizedString( string value )
 		{
 			return SR.GetString( value );
@@ -141,7 +126,6 @@ namespace Infragistics.Shared
 		private readonly string captionKey;
 		private readonly Type pageType;
 
-		/// <summary>Creates the attribute for a page type.</summary>
 		public LocalizedUltraPropertyPageAttribute( string captionKey, Type pageType )
 		{
 			this.captionKey = captionKey;

@@ -14,7 +14,6 @@ namespace Infragistics.Win
 		private readonly List<UIElement> childElements = new List<UIElement>();
 		private Font font;
 
-		/// <summary>Creates an element and adds it to its parent's children.</summary>
 		public UIElement( UIElement parent, object context )
 		{
 			this.parent = parent;
@@ -23,26 +22,16 @@ namespace Infragistics.Win
 				parent.childElements.Add( this );
 		}
 
-		/// <summary>The parent element, or null.</summary>
 		public UIElement Parent { get { return this.parent; } }
-		/// <summary>The child elements, in drawing order.</summary>
 		public List<UIElement> ChildElements { get { return this.childElements; } }
-		/// <summary>The object this element stands for.</summary>
 		public object Context { get { return this.context; } }
-		/// <summary>The element's bounds in control coordinates.</summary>
 		public Rectangle Rect { get; set; }
-		/// <summary>Text drawn in the element.</summary>
 		public string Text { get; set; }
-		/// <summary>Fill colour; Empty leaves it unfilled.</summary>
 		public Color BackColor { get; set; }
-		/// <summary>Text colour; Empty draws in SystemColors.ControlText.</summary>
 		public Color ForeColor { get; set; }
-		/// <summary>Border colour; Empty draws no border.</summary>
 		public Color BorderColor { get; set; }
-		/// <summary>Text font; when not set, the control's font.</summary>
 		public Font Font { get { return this.font ?? this.ControlElement?.Control?.Font; } set { this.font = value; } }
 
-		/// <summary>The root control element of this element's tree.</summary>
 		public ControlUIElementBase ControlElement
 		{
 			get
@@ -54,7 +43,6 @@ namespace Infragistics.Win
 			}
 		}
 
-		/// <summary>Paints back colour, border and text, then the children.</summary>
 		public virtual void DrawElement( Graphics g )
 		{
 			Rectangle rect = this.Rect;
@@ -79,7 +67,6 @@ namespace Infragistics.Win
 				child.DrawElement( g );
 		}
 
-		/// <summary>The deepest element containing the point, or null when this one does not.</summary>
 		public UIElement ElementFromPoint( Point point )
 		{
 			if ( !this.Rect.Contains( point ) )
@@ -93,13 +80,11 @@ namespace Infragistics.Win
 			return this;
 		}
 
-		/// <summary>This element's context when it is of the type, else null.</summary>
 		public object GetContext( Type type )
 		{
 			return this.GetContext( type, false );
 		}
 
-		/// <summary>This element's context of the type, else (when asked) the nearest ancestor's; else null.</summary>
 		public object GetContext( Type type, bool checkParentElementContexts )
 		{
 			for ( UIElement element = this; null != element; element = element.parent )
@@ -112,7 +97,6 @@ namespace Infragistics.Win
 			return null;
 		}
 
-		/// <summary>This element or the nearest ancestor of the type, else null.</summary>
 		public UIElement GetAncestor( Type type )
 		{
 			for ( UIElement element = this; null != element; element = element.parent )
@@ -129,13 +113,11 @@ namespace Infragistics.Win
 	{
 		private readonly Control control;
 
-		/// <summary>Creates the root element of a control.</summary>
 		public ControlUIElementBase( Control control, object context ) : base( null, context )
 		{
 			this.control = control;
 		}
 
-		/// <summary>The control.</summary>
 		public Control Control { get { return this.control; } }
 	}
 }

@@ -12,19 +12,15 @@ namespace Infragistics.Win
 	{
 		private AppStyling.ComponentRole componentRole;
 
-		/// <summary>Raised when a property changes.</summary>
 		public event PropertyChangedEventHandler PropertyChanged;
 
-		/// <summary>Raises PropertyChanged.</summary>
 		protected virtual void OnPropertyChanged( PropertyChangedEventArgs e )
 		{
 			this.PropertyChanged?.Invoke( this, e );
 		}
 
-		/// <summary>Creates the role that resolves this component's styles.</summary>
 		protected abstract AppStyling.ComponentRole CreateComponentRole();
 
-		/// <summary>The component's role, created once.</summary>
 		public AppStyling.ComponentRole ComponentRole
 		{
 			get { return this.componentRole ?? ( this.componentRole = this.CreateComponentRole() ); }
@@ -34,13 +30,11 @@ namespace Infragistics.Win
 	/// <summary>Arguments of a property change.</summary>
 	public class PropertyChangedEventArgs : EventArgs
 	{
-		/// <summary>Creates the arguments for a change.</summary>
 		public PropertyChangedEventArgs( PropChangeInfo changeInfo )
 		{
 			this.ChangeInfo = changeInfo;
 		}
 
-		/// <summary>The change.</summary>
 		public PropChangeInfo ChangeInfo { get; }
 	}
 
@@ -77,22 +71,14 @@ namespace Infragistics.Win
 		private GradientAlignment backGradientAlignment;
 		private DefaultableBoolean fontBold;
 
-		/// <summary>Back colour.</summary>
 		public Color BackColor { get { return this.backColor; } set { this.backColor = value; this.setProps |= AppearancePropFlags.BackColor; } }
-		/// <summary>Second back colour.</summary>
 		public Color BackColor2 { get { return this.backColor2; } set { this.backColor2 = value; this.setProps |= AppearancePropFlags.BackColor2; } }
-		/// <summary>3-D border base colour.</summary>
 		public Color BorderColor3DBase { get { return this.borderColor3DBase; } set { this.borderColor3DBase = value; this.setProps |= AppearancePropFlags.BorderColor3DBase; } }
-		/// <summary>Fore colour.</summary>
 		public Color ForeColor { get { return this.foreColor; } set { this.foreColor = value; this.setProps |= AppearancePropFlags.ForeColor; } }
-		/// <summary>Gradient style.</summary>
 		public GradientStyle BackGradientStyle { get { return this.backGradientStyle; } set { this.backGradientStyle = value; this.setProps |= AppearancePropFlags.BackGradientStyle; } }
-		/// <summary>Gradient alignment.</summary>
 		public GradientAlignment BackGradientAlignment { get { return this.backGradientAlignment; } set { this.backGradientAlignment = value; this.setProps |= AppearancePropFlags.BackGradientAlignment; } }
-		/// <summary>Bold font.</summary>
 		public DefaultableBoolean FontBold { get { return this.fontBold; } set { this.fontBold = value; this.setProps |= AppearancePropFlags.FontBold; } }
 
-		/// <summary>True when any of the given properties has been set.</summary>
 		public bool HasPropertyBeenSet( AppearancePropFlags props )
 		{
 			return 0 != ( this.setProps & props );
@@ -106,22 +92,14 @@ namespace Infragistics.Win
 	{
 		private AppearanceData data;
 
-		/// <summary>Back colour.</summary>
 		public Color BackColor { get { return this.data.BackColor; } set { this.data.BackColor = value; } }
-		/// <summary>Second back colour.</summary>
 		public Color BackColor2 { get { return this.data.BackColor2; } set { this.data.BackColor2 = value; } }
-		/// <summary>3-D border base colour.</summary>
 		public Color BorderColor3DBase { get { return this.data.BorderColor3DBase; } set { this.data.BorderColor3DBase = value; } }
-		/// <summary>Fore colour.</summary>
 		public Color ForeColor { get { return this.data.ForeColor; } set { this.data.ForeColor = value; } }
-		/// <summary>Gradient style.</summary>
 		public GradientStyle BackGradientStyle { get { return this.data.BackGradientStyle; } set { this.data.BackGradientStyle = value; } }
-		/// <summary>Gradient alignment.</summary>
 		public GradientAlignment BackGradientAlignment { get { return this.data.BackGradientAlignment; } set { this.data.BackGradientAlignment = value; } }
-		/// <summary>Bold font.</summary>
 		public DefaultableBoolean FontBold { get { return this.data.FontBold; } set { this.data.FontBold = value; } }
 
-		/// <summary>Copies each property set here, requested and not yet set in data, and clears its request bit.</summary>
 		public void MergeData( ref AppearanceData data, ref AppearancePropFlags requestedProps )
 		{
 			AppearancePropFlags take = this.data.SetProps & requestedProps & ~data.SetProps;
@@ -148,24 +126,20 @@ namespace Infragistics.Win
 	/// <summary>A control drawn through a UIElement tree.</summary>
 	public interface IUltraControlElement
 	{
-		/// <summary>The root element.</summary>
 		ControlUIElementBase MainUIElement { get; }
 	}
 
 	/// <summary>Provides an image list.</summary>
 	public interface IImageListProvider
 	{
-		/// <summary>The image list.</summary>
 		ImageList ImageList { get; }
 	}
 
 	/// <summary>General helpers.</summary>
 	public static class Utilities
 	{
-		/// <summary>Whether a permission Assert can be made here (only with full trust).</summary>
 		public static bool CanAssert { get { return AppDomain.CurrentDomain.IsFullyTrusted; } }
 
-		/// <summary>A new font: the tallest of baseFont and of each appearance's FontBold variant.</summary>
 		public static Font CreateLargestFont( AppearanceData[] appearances, Font baseFont, TextFormatFlags flags )
 		{
 			FontStyle bestStyle = baseFont.Style;
@@ -192,7 +166,6 @@ namespace Infragistics.Win
 	/// <summary>Drawing helpers.</summary>
 	public static class DrawUtility
 	{
-		/// <summary>Flags for single-line GDI text; right-to-left when the control is.</summary>
 		public static TextFormatFlags GetGdiDrawStringFlags( object component )
 		{
 			TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.NoPadding | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis;
@@ -204,7 +177,6 @@ namespace Infragistics.Win
 	/// <summary>Colour helpers.</summary>
 	public static class XPItemColor
 	{
-		/// <summary>Colour from hue (degrees), luminosity and saturation (0-1), as Color.GetHue/GetBrightness/GetSaturation give them.</summary>
 		public static Color ColorFromHLS( float hue, float luminosity, float saturation )
 		{
 			float h = ( hue % 360f + 360f ) % 360f / 360f;
@@ -229,10 +201,8 @@ namespace Infragistics.Win
 	{
 		private static Office2007ColorScheme colorScheme;
 
-		/// <summary>Raised, with a null sender, when ColorScheme changes.</summary>
 		public static event EventHandler ColorSchemeChanged;
 
-		/// <summary>The current scheme.</summary>
 		public static Office2007ColorScheme ColorScheme
 		{
 			get { return colorScheme; }
@@ -245,10 +215,8 @@ namespace Infragistics.Win
 			}
 		}
 
-		/// <summary>The colour table.</summary>
 		public static Office2007ColorTable Colors { get; } = new Office2007ColorTable();
 
-		/// <summary>Back colour of a tab header area.</summary>
 		public Color TabHeaderAreaBackColor
 		{
 			get { return Office2007ColorScheme.Black == colorScheme ? Color.FromArgb( 83, 83, 83 ) : Office2007ColorScheme.Silver == colorScheme ? Color.FromArgb( 208, 212, 221 ) : Color.FromArgb( 191, 219, 255 ); }
@@ -258,22 +226,16 @@ namespace Infragistics.Win
 	/// <summary>Visual Studio 2005 theme colours.</summary>
 	public class VisualStudio2005ColorTable
 	{
-		/// <summary>The colour table.</summary>
 		public static VisualStudio2005ColorTable Colors { get; } = new VisualStudio2005ColorTable();
-		/// <summary>Dark end of the dock tab area gradient.</summary>
 		public Color DockManagerTabAreaGradientDark { get { return Color.FromArgb( 229, 229, 215 ); } }
-		/// <summary>Light end of the dock tab area gradient.</summary>
 		public Color DockManagerTabAreaGradientLight { get { return Color.FromArgb( 243, 241, 230 ); } }
 	}
 
 	/// <summary>Visual Studio 2008 theme colours.</summary>
 	public class VisualStudio2008ColorTable
 	{
-		/// <summary>The colour table.</summary>
 		public static VisualStudio2008ColorTable Colors { get; } = new VisualStudio2008ColorTable();
-		/// <summary>Dark end of the dock tab area gradient.</summary>
 		public Color DockManagerTabAreaGradientDark { get { return Color.FromArgb( 41, 57, 85 ); } }
-		/// <summary>Light end of the dock tab area gradient.</summary>
 		public Color DockManagerTabAreaGradientLight { get { return Color.FromArgb( 77, 96, 130 ); } }
 	}
 
@@ -296,10 +258,8 @@ namespace Infragistics.Win
 		[StructLayout( LayoutKind.Sequential )]
 		public struct POINT
 		{
-			/// <summary>Coordinates.</summary>
 			public int X, Y;
 
-			/// <summary>Creates a point.</summary>
 			public POINT( int x, int y )
 			{
 				this.X = x;
@@ -311,10 +271,8 @@ namespace Infragistics.Win
 		[StructLayout( LayoutKind.Sequential )]
 		public struct RECT
 		{
-			/// <summary>Edges.</summary>
 			public int Left, Top, Right, Bottom;
 
-			/// <summary>Rectangle from left, top, width and height.</summary>
 			public static RECT FromLTWH( int left, int top, int width, int height )
 			{
 				return new RECT { Left = left, Top = top, Right = left + width, Bottom = top + height };
@@ -325,11 +283,9 @@ namespace Infragistics.Win
 		[StructLayout( LayoutKind.Sequential )]
 		public struct MINMAXINFO
 		{
-			/// <summary>Sizes and positions.</summary>
 			public POINT ptReserved, ptMaxSize, ptMaxPosition, ptMinTrackSize, ptMaxTrackSize;
 		}
 
-		/// <summary>The Win32 style (GWL _STYLE) or extended style (GWL _EXSTYLE) bits of a form; 0 otherwise.</summary>
 		public static IntPtr GetWindowLong( IntPtr hWnd, int nIndex )
 		{
 			Form form = Control.FromHandle( hWnd ) as Form;
@@ -351,7 +307,6 @@ namespace Infragistics.Win
 			return new IntPtr( bits );
 		}
 
-		/// <summary>Grows rect by the frame, caption and menu the styles imply; returns true.</summary>
 		public static bool AdjustWindowRectEx( ref RECT rect, int style, bool hasMenu, int exStyle )
 		{
 			Size border = 0 != ( style & WS_THICKFRAME ) ? SystemInformation.FrameBorderSize : 0 != ( style & WS_BORDER ) ? SystemInformation.BorderSize : Size.Empty;

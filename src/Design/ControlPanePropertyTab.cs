@@ -1,28 +1,11 @@
 using System;
-using System.ComponentModel;
-using System.Windows.Forms.Design;
 
 namespace Infragistics.Win.UltraWinDock.Design
 {
 	/// <summary>
-	/// The designer's property tab of the control panes: it lists a component's properties.
+	/// The designer's property tab of the control panes; the designer is not part of this library.
 	/// </summary>
-	public class ControlPanePropertyTab : PropertyTab
+	public class ControlPanePropertyTab
 	{
-		/// <summary>
-		/// The name of the tab.
-		/// </summary>
-		public override string TabName
-		{
-			get { return "Panes"; }
-		}
-
-		/// <summary>
-		/// The component's properties.
-		/// </summary>
-		public override PropertyDescriptorCollection GetProperties( object component, Attribute[] attributes )
-		{
-			return TypeDescriptor.GetProperties( component, attributes );
-		}
 	}
 }
