@@ -8,10 +8,10 @@ namespace Infragistics.Win.UltraWinDock
 	/// </summary>
 	public class DockableControlPanesCollection : CollectionBase
 	{
-		internal DockableControlPanesCollection( DockAreasCollection dockAreas )
+		internal DockableControlPanesCollection( IEnumerable groups )
 		{
-			foreach ( DockAreaPane area in dockAreas )
-				this.AddPanes( area );
+			foreach ( DockableGroupPane group in groups )
+				this.AddPanes( group );
 		}
 
 		private void AddPanes( DockableGroupPane group )

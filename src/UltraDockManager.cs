@@ -558,7 +558,7 @@ namespace Infragistics.Win.UltraWinDock
 
 				foreach ( DockAreaPane area in oldAreas )
 				{
-					if ( 0 < area.Panes.Count )
+					if ( 0 < new DockableControlPanesCollection( new DockAreaPane[] { area } ).Count )
 						this.DockAreas.Add( area );
 				}
 			}
