@@ -1218,7 +1218,7 @@ namespace Infragistics.Win.UltraWinDock
 			this.VerifyDockControls( );
 
 			if ( activate && null != pane.Control )
-				pane.Control.Focus( );
+				pane.Control.Select( );
 		}
 
 		internal void HideFlyout( )

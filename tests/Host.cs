@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinDock;
@@ -64,6 +65,23 @@ namespace UltraWinDock.Tests
 		public static Point Center( UIElement element )
 		{
 			return new Point( element.Rect.Left + element.Rect.Width / 2, element.Rect.Top + element.Rect.Height / 2 );
+		}
+
+		// Right-clicks the control at the client point: the manager's menu is built, then closed.
+		public Infragistics.Win.IGControls.ContextMenuItemsCollection Menu( Control control, Point p )
+		{
+			ContextMenu menu = control.ContextMenu;
+			EventHandler popup = null;
+			popup = delegate
+			{
+				menu.Popup -= popup;
+				this.Form.BeginInvoke( (MethodInvoker)delegate { typeof( ContextMenu ).GetMethod( "Hide", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( menu, null ); } );
+			};
+			menu.Popup += popup;
+			Cursor.Position = p = control.PointToScreen( p );
+			typeof( Control ).GetMethod( "WndProc", BindingFlags.Instance | BindingFlags.NonPublic )
+				.Invoke( control, new object[] { Message.Create( control.Handle, 0x7B, control.Handle, (IntPtr)( p.Y << 16 | p.X ) ) } );
+			return this.Manager.ContextMenu.MenuItems;
 		}
 
 		public void Dispose( )
