@@ -910,7 +910,7 @@ namespace Infragistics.Win.UltraWinDock
 				form.Activate( );
 
 			if ( null != controlPane.Control )
-				controlPane.Control.Focus( );
+				controlPane.Control.Select( );
 		}
 
 		#endregion Panes

@@ -4,9 +4,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.IGControls;
 using Infragistics.Win.UltraWinDock;
 using Xunit;
-using F = System.Reflection.BindingFlags;
 
 namespace UltraWinDock.Tests
 {
@@ -16,14 +16,7 @@ namespace UltraWinDock.Tests
 		static string Menu( Host h, string click = null )
 		{
 			DockableWindow c = h.Window( h.Left );
-			ContextMenu menu = c.ContextMenu;
-			Cursor.Position = c.PointToScreen( Host.Center( Host.Find( c.MainUIElement, h.Left, typeof( UIElement ) ) ) );
-			EventHandler shown = delegate { h.Form.BeginInvoke( (MethodInvoker)delegate { typeof( ContextMenu ).GetMethod( "Hide", F.Instance | F.NonPublic ).Invoke( menu, null ); } ); };
-			menu.Popup += shown;
-			object[] m = { Message.Create( c.Handle, 0x7B, c.Handle, (IntPtr)( Cursor.Position.Y << 16 | Cursor.Position.X ) ) };
-			typeof( Control ).GetMethod( "WndProc", F.Instance | F.NonPublic ).Invoke( c, m );
-			menu.Popup -= shown;
-			IEnumerable<MenuItem> items = menu.MenuItems.Cast<MenuItem>( );
+			IEnumerable<ContextMenuItem> items = h.Menu( c, Host.Center( Host.Find( c.MainUIElement, h.Left, typeof( UIElement ) ) ) ).Cast<ContextMenuItem>( ).ToList( );
 			string text = string.Join( ",", items.Select( i => i.Text + ( i.Enabled ? "" : "-" ) + ( i.Checked ? "+" : "" ) ) );
 			if ( null != click )
 				items.First( i => i.Text == click ).PerformClick( );
