@@ -31,7 +31,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		protected DockAreaPane( SerializationInfo info, StreamingContext context ) : base( info, context )
 		{
-			this.dockedLocation = (DockedLocation)info.GetValue( "DockedLocation", typeof( DockedLocation ) );
+			this.dockedLocation = (DockedLocation)info.GetInt32( "DockedLocation" );
 			this.size = (Size)info.GetValue( "Size", typeof( Size ) );
 		}
 
@@ -41,7 +41,7 @@ namespace Infragistics.Win.UltraWinDock
 		public override void GetObjectData( SerializationInfo info, StreamingContext context )
 		{
 			base.GetObjectData( info, context );
-			info.AddValue( "DockedLocation", this.dockedLocation );
+			info.AddValue( "DockedLocation", (int)this.dockedLocation );
 			info.AddValue( "Size", this.size );
 		}
 

@@ -54,7 +54,12 @@ namespace Infragistics.Win.UltraWinDock
 		internal override void CopyState( DockablePaneBase source )
 		{
 			base.CopyState( source );
-			this.IsMdiChild = ( (DockableControlPane)source ).isMdiChild;
+
+			// A pane made for the load has no manager yet: it takes the flag as saved.
+			if ( null == this.Manager )
+				this.isMdiChild = ( (DockableControlPane)source ).isMdiChild;
+			else
+				this.IsMdiChild = ( (DockableControlPane)source ).isMdiChild;
 		}
 
 		#endregion Constructors

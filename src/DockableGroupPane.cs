@@ -10,7 +10,7 @@ namespace Infragistics.Win.UltraWinDock
 	/// A group of panes shown as tabs, one at a time.
 	/// </summary>
 	[Serializable]
-	public class DockableGroupPane : DockablePaneBase
+	public class DockableGroupPane : DockablePaneBase, IDeserializationCallback
 	{
 		#region Member Vars
 
@@ -20,6 +20,11 @@ namespace Infragistics.Win.UltraWinDock
 		private GroupSettingsResolved groupSettingsResolved;
 		private TabManagerBase tabManager;
 		internal Control containingControl;
+
+		// The saved panes: their array is filled in only when the whole layout is read.
+		//
+		private DockablePaneBase[] loadedPanes;
+		private int loadedSelectedIndex;
 
 		#endregion Member Vars
 
@@ -40,12 +45,16 @@ namespace Infragistics.Win.UltraWinDock
 		protected DockableGroupPane( SerializationInfo info, StreamingContext context ) : base( info, context )
 		{
 			this.panes = new DockablePanesCollection( this );
+			this.loadedPanes = (DockablePaneBase[])info.GetValue( "Panes", typeof( DockablePaneBase[] ) );
+			this.loadedSelectedIndex = info.GetInt32( "SelectedIndex" );
+		}
 
-			foreach ( DockablePaneBase pane in (DockablePaneBase[])info.GetValue( "Panes", typeof( DockablePaneBase[] ) ) )
+		void IDeserializationCallback.OnDeserialization( object sender )
+		{
+			foreach ( DockablePaneBase pane in this.loadedPanes )
 				this.panes.Add( pane );
 
-			int selectedIndex = info.GetInt32( "SelectedIndex" );
-			this.selectedTabPane = 0 <= selectedIndex ? this.panes[ selectedIndex ] : null;
+			this.selectedTabPane = 0 <= this.loadedSelectedIndex ? this.panes[ this.loadedSelectedIndex ] : null;
 		}
 
 		/// <summary>

@@ -511,13 +511,16 @@ namespace Infragistics.Win.UltraWinDock
 
 		#region Serialization
 
+		// The saved dock areas: their array is filled in only when the whole layout is read.
+		//
+		private DockAreaPane[] loadedAreas;
+
 		/// <summary>
 		/// Initializes a manager holding the dock areas of a saved layout, as LoadFromXML reads it.
 		/// </summary>
 		protected UltraDockManager( SerializationInfo info, StreamingContext context ) : this( )
 		{
-			foreach ( DockAreaPane area in (DockAreaPane[])info.GetValue( "DockAreas", typeof( DockAreaPane[] ) ) )
-				this.DockAreas.Add( area );
+			this.loadedAreas = (DockAreaPane[])info.GetValue( "DockAreas", typeof( DockAreaPane[] ) );
 		}
 
 		/// <summary>
@@ -532,6 +535,8 @@ namespace Infragistics.Win.UltraWinDock
 
 		void IDeserializationCallback.OnDeserialization( object sender )
 		{
+			foreach ( DockAreaPane area in this.loadedAreas )
+				this.DockAreas.Add( area );
 		}
 
 		// Rebuilds the saved layout on this manager: the saved panes find the live panes, or the host's
@@ -556,8 +561,12 @@ namespace Infragistics.Win.UltraWinDock
 				foreach ( DockAreaPane area in loaded.DockAreas )
 					this.DockAreas.Add( area );
 
+				// Groups whose panes all went to the loaded layout go too.
+				//
 				foreach ( DockAreaPane area in oldAreas )
 				{
+					area.ReplacePanes( delegate( DockablePaneBase pane ) { return pane is DockableGroupPane && 0 == ( (DockableGroupPane)pane ).Panes.Count ? null : pane; } );
+
 					if ( 0 < area.Panes.Count )
 						this.DockAreas.Add( area );
 				}

@@ -17,9 +17,10 @@ namespace UltraWinDock.Tests
 		public readonly DockableControlPane Left, Tab1, Tab2;
 		public readonly DockableGroupPane Group = new DockableGroupPane( );
 
-		public Host( bool mdiContainer = false )
+		public Host( bool mdiContainer = false, bool saveSettings = false )
 		{
 			this.Form.IsMdiContainer = mdiContainer;
+			this.Manager.SaveSettings = saveSettings;
 			this.Form.Size = new Size( 700, 500 );
 			this.Manager.HostControl = this.Form;
 			this.Left = new DockableControlPane( new TextBox { Name = "left" } ) { Text = "&Left" };
