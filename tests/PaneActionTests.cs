@@ -120,5 +120,21 @@ namespace UltraWinDock.Tests
 				Assert.Equal( "-&Left,+&Left,-&One,+&Two,+&One,-&Two", string.Join( ",", log ) );
 			}
 		}
+
+		[Fact]
+		public void GroupHideClosesActiveTabOrWholeGroup( )
+		{
+			using ( Host h = new Host( ) )
+			{
+				h.Group.ProcessButtonClick( PaneButton.Close, null );
+				Assert.True( h.Tab1.Closed && !h.Group.Closed );
+				Assert.Same( h.Tab2, h.Window( h.Group ).SelectedControlPane );
+
+				h.Group.GroupSettings.CloseButtonBehavior = CloseButtonBehavior.CloseTabGroup;
+				h.Group.ProcessButtonClick( PaneButton.Close, null );
+				Assert.True( h.Group.Closed && !h.Tab2.Closed );
+				Assert.Null( h.Window( h.Group ) );
+			}
+		}
 	}
 }
