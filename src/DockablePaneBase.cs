@@ -250,8 +250,10 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		public virtual void Activate( )
 		{
-			this.Closed = false;
 			this.IsSelectedTab = true;
+
+			for ( DockablePaneBase pane = this; null != pane; pane = pane.parent )
+				pane.Closed = false;
 
 			if ( null != this.Manager )
 				this.Manager.ActivatePane( this );
@@ -277,7 +279,12 @@ namespace Infragistics.Win.UltraWinDock
 			if ( null != floatingPane )
 				floatingPane.floating = false;
 			else
+			{
 				this.floating = true;
+
+				if ( this is DockableControlPane )
+					( (DockableControlPane)this ).IsMdiChild = false;
+			}
 
 			manager.VerifyDockControls( );
 
@@ -347,7 +354,7 @@ namespace Infragistics.Win.UltraWinDock
 
 		internal bool IsMnemonic( char charCode )
 		{
-			return !this.closed && Control.IsMnemonic( charCode, this.text );
+			return !this.closed && null != this.text && Control.IsMnemonic( charCode, this.text );
 		}
 
 		internal bool ProcessMnemonic( char charCode )

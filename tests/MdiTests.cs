@@ -62,6 +62,9 @@ namespace UltraWinDock.Tests
 				Size frame = form.Size - form.ClientSize;
 				Assert.Equal( new Point( 50, 40 ) + frame, new Point( mmi.ptMinTrackSize.X, mmi.ptMinTrackSize.Y ) );
 				Assert.Equal( new Point( 300, 200 ) + frame, new Point( mmi.ptMaxTrackSize.X, mmi.ptMaxTrackSize.Y ) );
+
+				host.Left.ToggleDockState( );
+				Assert.True( form.IsDisposed && host.Left.Container.Parent.Parent is FloatingWindowContainer );
 			}
 		}
 	}

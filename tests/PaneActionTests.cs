@@ -89,6 +89,8 @@ namespace UltraWinDock.Tests
 				Assert.True( h.Left.Control.PreProcessMessage( ref m ) );
 				Assert.Same( h.Tab2, h.Group.SelectedTabPane );
 				Assert.True( h.Tab2.Control.Focused );
+				m = Message.Create( h.Left.Control.Handle, 0x106, (IntPtr)'q', (IntPtr)( 1 << 29 ) );
+				Assert.False( h.Left.Control.PreProcessMessage( ref m ) );
 
 				DockableWindow w = h.Window( h.Group );
 				Point p = w.PointToScreen( Host.Center( Host.Find( w.MainUIElement, h.Tab1, typeof( UIElement ) ) ) );
@@ -134,6 +136,9 @@ namespace UltraWinDock.Tests
 				h.Group.ProcessButtonClick( PaneButton.Close, null );
 				Assert.True( h.Group.Closed && !h.Tab2.Closed );
 				Assert.Null( h.Window( h.Group ) );
+
+				h.Tab2.Activate( );
+				Assert.True( !h.Group.Closed && h.Tab2.Control.Focused );
 			}
 		}
 	}
