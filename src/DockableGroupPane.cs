@@ -237,7 +237,10 @@ namespace Infragistics.Win.UltraWinDock
 				DockablePaneBase pane = match( loadedPane );
 
 				if ( null == pane )
+				{
+					loadedPane.Parent = null;
 					continue;
+				}
 
 				if ( loadedPane == this.selectedTabPane )
 					this.selectedTabPane = pane;

@@ -39,6 +39,10 @@ namespace Infragistics.Win.UltraWinDock
 
 		internal override void PositionElements( ControlUIElementBase mainElement )
 		{
+			// A window whose pane a load has dropped waits for the manager to dispose it.
+			if ( null == this.pane.Manager )
+				return;
+
 			Rectangle rect = mainElement.Rect;
 			DockableGroupPane group = this.pane as DockableGroupPane;
 			GroupSettingsResolved settings = ( null != group ? group : this.pane.Parent ).GroupSettingsResolved;

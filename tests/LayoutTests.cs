@@ -30,6 +30,10 @@ namespace UltraWinDock.Tests
 				host.Tab2.IsSelectedTab = true;
 				host.Tab2.Text = "Two";
 				host.Group.ToggleDockState( );
+				DockableGroupPane top = new DockableGroupPane( );
+				top.Panes.Add( new DockableControlPane( new TextBox { Name = "t" } ) );
+				top.Panes.Add( new DockableControlPane( new TextBox { Name = "gone" } ) ).IsSelectedTab = true;
+				host.Manager.DockAreas.Add( DockedLocation.DockedTop ).Panes.Add( top );
 				host.Manager.SaveAsXML( stream );
 			}
 
@@ -38,8 +42,11 @@ namespace UltraWinDock.Tests
 			using ( Host host = new Host( true ) )
 			{
 				host.Form.Controls.Add( new TextBox { Name = "x" } );
+				host.Form.Controls.Add( new TextBox { Name = "t" } );
 				host.Manager.LoadFromXML( stream );
-				Assert.Equal( 3, host.Manager.DockAreas.Count );
+				Assert.Equal( 4, host.Manager.DockAreas.Count );
+				DockableControlPane t = host.Manager.ControlPanes[ "t" ];
+				Assert.True( t.IsSelectedTab && t.Container.Visible );
 				DockableControlPane x = host.Manager.ControlPanes[ "x" ];
 				Assert.True( x.Closed && x.IsMdiChild );
 				Assert.Equal( DockedLocation.DockedBottom, x.DockAreaPane.DockedLocation );
