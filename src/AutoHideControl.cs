@@ -1,18 +1,24 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinDock
 {
 	/// <summary>
-	/// Shows the flown out unpinned pane beside its tab; hides it when the focus leaves it.
+	/// Shows the flown out unpinned pane beside its tab; hides it when the focus leaves it or, while it
+	/// has no focus, once the mouse has been away from it and its tabs for the manager's auto hide delay.
 	/// </summary>
 	public class AutoHideControl : DockControlBase
 	{
 		internal DockableControlPane pane;
+		private Timer hideTimer = new Timer( );
+		private int mouseAwayTime;
 
 		internal AutoHideControl( UltraDockManager manager ) : base( manager )
 		{
 			this.Visible = false;
+			this.hideTimer.Interval = 50;
+			this.hideTimer.Tick += new EventHandler( this.OnHideTimerTick );
 		}
 
 		/// <summary>
@@ -27,6 +33,26 @@ namespace Infragistics.Win.UltraWinDock
 		{
 		}
 
+		private void OnHideTimerTick( object sender, EventArgs e )
+		{
+			Rectangle tabs = this.Manager.UnpinnedTabAreas[ (int)this.pane.DockAreaPane.DockedLocation ].Bounds;
+			bool near = this.ContainsFocus || Rectangle.Union( this.Bounds, tabs ).Contains( this.Parent.PointToClient( Control.MousePosition ) );
+			this.mouseAwayTime = near ? 0 : this.mouseAwayTime + this.hideTimer.Interval;
+
+			if ( this.Manager.AutoHideDelay <= this.mouseAwayTime )
+				this.Manager.HideFlyout( );
+		}
+
+		/// <summary>
+		/// Watches the mouse while the pane is flown out.
+		/// </summary>
+		protected override void OnVisibleChanged( EventArgs e )
+		{
+			base.OnVisibleChanged( e );
+			this.mouseAwayTime = 0;
+			this.hideTimer.Enabled = this.Visible;
+		}
+
 		/// <summary>
 		/// Hides the pane when the focus leaves it.
 		/// </summary>
@@ -34,6 +60,15 @@ namespace Infragistics.Win.UltraWinDock
 		{
 			base.OnLeave( e );
 			this.Manager.HideFlyout( );
+		}
+
+		/// <summary>
+		/// Disposes the hide timer.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			this.hideTimer.Dispose( );
+			base.Dispose( disposing );
 		}
 	}
 }

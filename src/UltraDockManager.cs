@@ -1209,6 +1209,11 @@ namespace Infragistics.Win.UltraWinDock
 
 		#region Flyout
 
+		internal int AutoHideDelay
+		{
+			get { return this.autoHideDelay; }
+		}
+
 		// Shows the unpinned pane in the auto hide control beside its unpinned tab.
 		//
 		internal void ShowFlyoutPane( DockableControlPane pane, bool activate, bool animate, DefaultableBoolean animationEnabled )

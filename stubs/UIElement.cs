@@ -61,7 +61,15 @@ namespace Infragistics.Win
 			{
 				Color foreColor = this.ForeColor.IsEmpty ? SystemColors.ControlText : this.ForeColor;
 				TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.HorizontalCenter;
+				// Text reads down a tall element: drawn in a frame turned a quarter clockwise.
+				if ( rect.Height > rect.Width )
+				{
+					g.TranslateTransform( rect.Right, rect.Top );
+					g.RotateTransform( 90 );
+					rect = new Rectangle( 0, 0, rect.Height, rect.Width );
+				}
 				TextRenderer.DrawText( g, this.Text, textFont, rect, foreColor, flags );
+				g.ResetTransform( );
 			}
 			foreach ( UIElement child in this.childElements )
 				child.DrawElement( g );

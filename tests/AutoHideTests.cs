@@ -1,3 +1,6 @@
+using System;
+using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.UltraWinDock;
@@ -35,6 +38,17 @@ namespace UltraWinDock.Tests
 
 				// It hides when the focus leaves it.
 				host.Left.Control.Focus( );
+				Assert.False( flyout.Visible );
+
+				// Hovering a tab flies its pane out without the focus: it goes once the mouse has been away for the delay.
+				Action wait = ( ) => { for ( DateTime end = DateTime.Now.AddMilliseconds( 700 ); DateTime.Now < end; ) Application.DoEvents( ); };
+				Cursor.Position = tabs.PointToScreen( Host.Center( Host.Find( tabs.MainUIElement, host.Tab2, typeof( TabItemUIElement ) ) ) );
+				typeof( Control ).GetMethod( "OnMouseHover", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( tabs, new object[] { EventArgs.Empty } );
+				wait( );
+				Assert.True( flyout.Visible && host.Left.Control.Focused );
+				Assert.Same( host.Tab2, flyout.Pane );
+				Cursor.Position = host.Form.PointToScreen( new Point( 300, 200 ) );
+				wait( );
 				Assert.False( flyout.Visible );
 
 				host.Tab2.ProcessButtonClick( PaneButton.Pin, null );
