@@ -45,6 +45,7 @@ namespace Infragistics.Win.UltraWinDock
 		protected DockableGroupPane( SerializationInfo info, StreamingContext context ) : base( info, context )
 		{
 			this.panes = new DockablePanesCollection( this );
+			this.groupSettings.SubObjectPropChanged += delegate( PropChangeInfo change ) { this.NotifyPropChange( PropertyIds.GroupSettings, change ); };
 			this.loadedPanes = (DockablePaneBase[])info.GetValue( "Panes", typeof( DockablePaneBase[] ) );
 			this.loadedSelectedIndex = info.GetInt32( "SelectedIndex" );
 		}

@@ -507,6 +507,21 @@ namespace Infragistics.Win.UltraWinDock
 			}
 		}
 
+		// Binds only the types that a saved layout holds: this assembly's panes and the areas' sizes.
+		//
+		private sealed class LayoutBinder : SerializationBinder
+		{
+			public override Type BindToType( string assemblyName, string typeName )
+			{
+				Type type = typeof( Size ).FullName == typeName ? typeof( Size ) : typeof( UltraDockManager ).Assembly.GetType( typeName );
+
+				if ( null == type )
+					throw new SerializationException( typeName );
+
+				return type;
+			}
+		}
+
 		#endregion Nested Types
 
 		#region Serialization
@@ -544,6 +559,7 @@ namespace Infragistics.Win.UltraWinDock
 		//
 		private void LoadHelper( Stream stream, IFormatter formatter )
 		{
+			formatter.Binder = new LayoutBinder( );
 			UltraDockManager loaded = (UltraDockManager)formatter.Deserialize( stream );
 			DockableControlPanesCollection livePanes = this.ControlPanes;
 			DockAreaPane[] oldAreas = new DockAreaPane[ this.DockAreas.Count ];
@@ -1005,6 +1021,8 @@ namespace Infragistics.Win.UltraWinDock
 						this.floatingWindows.Remove( form );
 						form.Dispose( );
 					}
+					else if ( !this.Visible )
+						form.Hide( );
 					else if ( !form.Visible && this.hostControl.Visible && this.showFloatingWindows )
 						form.Show( );
 				}
@@ -1246,7 +1264,7 @@ namespace Infragistics.Win.UltraWinDock
 
 		private void PositionFlyout( DockableControlPane pane )
 		{
-			this.autoHideControl.Visible = null != pane;
+			this.autoHideControl.Visible = null != pane && this.Visible;
 
 			if ( null == pane )
 				return;

@@ -47,6 +47,9 @@ namespace UltraWinDock.Tests
 				wait( );
 				Assert.True( flyout.Visible && host.Left.Control.Focused );
 				Assert.Same( host.Tab2, flyout.Pane );
+				host.Manager.Visible = false;
+				Assert.False( flyout.Visible );
+				host.Manager.Visible = true;
 				Cursor.Position = host.Form.PointToScreen( new Point( 300, 200 ) );
 				wait( );
 				Assert.False( flyout.Visible );

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinDock;
@@ -47,6 +48,10 @@ namespace UltraWinDock.Tests
 				Assert.Equal( 4, host.Manager.DockAreas.Count );
 				DockableControlPane t = host.Manager.ControlPanes[ "t" ];
 				Assert.True( t.IsSelectedTab && t.Container.Visible );
+				bool changed = false;
+				host.Manager.PropertyChanged += delegate { changed = true; };
+				t.Parent.GroupSettings.CloseButtonBehavior = CloseButtonBehavior.CloseTabGroup;
+				Assert.True( changed );
 				DockableControlPane x = host.Manager.ControlPanes[ "x" ];
 				Assert.True( x.Closed && x.IsMdiChild );
 				Assert.Equal( DockedLocation.DockedBottom, x.DockAreaPane.DockedLocation );
@@ -87,6 +92,8 @@ namespace UltraWinDock.Tests
 			{
 				Assert.Throws<ArgumentNullException>( ( ) => host.Manager.SaveAsXML( (Stream)null ) );
 				Assert.ThrowsAny<Exception>( ( ) => host.Manager.LoadFromXML( new MemoryStream( Encoding.UTF8.GetBytes( "not xml" ) ) ) );
+				string point = "<SOAP-ENV:Envelope xmlns:SOAP-ENV='http://schemas.xmlsoap.org/soap/envelope/'><SOAP-ENV:Body><a1:Point xmlns:a1='http://schemas.microsoft.com/clr/nsassem/System.Drawing/System.Drawing'><x>1</x><y>2</y></a1:Point></SOAP-ENV:Body></SOAP-ENV:Envelope>";
+				Assert.Throws<SerializationException>( ( ) => host.Manager.LoadFromXML( new MemoryStream( Encoding.UTF8.GetBytes( point ) ) ) );
 				host.Manager.Settings.XmlData = "not xml";
 				Assert.False( (bool)typeof( UltraDockManager ).GetMethod( "LoadComponentSettingsFromXml", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( host.Manager, null ) );
 				Assert.Equal( 2, host.Manager.DockAreas.Count );

@@ -65,6 +65,10 @@ namespace UltraWinDock.Tests
 				Assert.Same( h.Form, form.Owner );
 				Assert.True( form.Visible && h.Left.Container.Visible );
 				Assert.Equal( "Hide,Floating+", Menu( h ) );
+				h.Manager.Visible = false;
+				Assert.False( form.Visible );
+				h.Manager.Visible = true;
+				Assert.True( form.Visible );
 
 				h.Left.ToggleDockState( );
 				Assert.Same( h.Left.Parent, ( (WindowDockingArea)h.Window( h.Left ).Parent ).Pane );
