@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinDock
 		public DockableGroupPane( )
 		{
 			this.panes = new DockablePanesCollection( this );
-			this.groupSettings.SubObjectPropChanged += delegate( PropChangeInfo info ) { this.NotifyPropChange( PropertyIds.GroupSettings, info ); };
+			this.groupSettings.SubObjectPropChanged += this.OnGroupSettingsChanged;
 		}
 
 		/// <summary>
@@ -45,7 +45,7 @@ namespace Infragistics.Win.UltraWinDock
 		protected DockableGroupPane( SerializationInfo info, StreamingContext context ) : base( info, context )
 		{
 			this.panes = new DockablePanesCollection( this );
-			this.groupSettings.SubObjectPropChanged += delegate( PropChangeInfo change ) { this.NotifyPropChange( PropertyIds.GroupSettings, change ); };
+			this.groupSettings.SubObjectPropChanged += this.OnGroupSettingsChanged;
 			this.loadedPanes = (DockablePaneBase[])info.GetValue( "Panes", typeof( DockablePaneBase[] ) );
 			this.loadedSelectedIndex = info.GetInt32( "SelectedIndex" );
 		}
@@ -256,6 +256,11 @@ namespace Infragistics.Win.UltraWinDock
 
 			foreach ( DockablePaneBase pane in this.panes )
 				pane.Dispose( );
+		}
+
+		private void OnGroupSettingsChanged( PropChangeInfo info )
+		{
+			this.NotifyPropChange( PropertyIds.GroupSettings, info );
 		}
 
 		#endregion Methods
