@@ -80,8 +80,7 @@ namespace Infragistics.Win.UltraWinDock
 				if ( this.HasManager && this.Manager.IsVCStyleCaption
 					&& this.HasGroup && null != this.Group.DockAreaPane )
 				{
-					DockedLocation dockedLocation = this.Group.DockAreaPane.DockedLocation;
-					switch ( dockedLocation )
+					switch ( this.Group.DockAreaPane.DockedLocation )
 					{
 						case DockedLocation.DockedBottom: return Location.Left;
 						case DockedLocation.DockedTop: return Location.Left;
@@ -293,14 +292,12 @@ namespace Infragistics.Win.UltraWinDock
 				else
 					defaultStyle = TabStyle.InfragisticsTab;
 
-				object cachedValue = StyleUtils.CachePropertyValue( this.group, 
+				return (TabStyle)StyleUtils.CachePropertyValue( this.group, 
 					StyleUtils.PaneCachedProperty.TabStyle,
 					StyleUtils.CustomProperty.GroupPaneTabStyle,
 					tabStyle,
 					TabStyle.Default,
 					defaultStyle );
-
-				return (TabStyle)cachedValue;
 			}
 		}
 

@@ -138,9 +138,7 @@ namespace Infragistics.Win.UltraWinDock
 			if ( !( triggerChange.PropId is PropertyIds ) )
 				return;
 
-			PropertyIds propId = (PropertyIds)triggerChange.PropId;
-
-			switch ( propId )
+			switch ( (PropertyIds)triggerChange.PropId )
 			{
 				case PropertyIds.Closed:
 					this.Visible = this.manager.IsMdiChildVisible( this );

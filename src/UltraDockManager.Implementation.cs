@@ -161,9 +161,8 @@ namespace Infragistics.Win.UltraWinDock
 
                 UltraDockManager.MenuItemInfo info = (UltraDockManager.MenuItemInfo)menuItem.Tag;
                 DockablePaneBase pane = info.pane;
-                UltraDockManager.MenuItemAction action = info.action;
 
-                switch (action)
+                switch (info.action)
                 {
                     case MenuItemAction.MdiChild:
                         DockableControlPane mdiControlPane = pane as DockableControlPane;
@@ -296,11 +295,7 @@ namespace Infragistics.Win.UltraWinDock
                     Infragistics.Win.UltraWinTabs.TabRowUIElement tabRowElement = element.GetAncestor(typeof(Infragistics.Win.UltraWinTabs.TabRowUIElement)) as Infragistics.Win.UltraWinTabs.TabRowUIElement;
                     // if the tab row exists and pane is the group pane then get the selected tab
                     if (null != tabRowElement && pane is DockableGroupPane)
-                    {
-                        DockableGroupPane groupPane = (DockableGroupPane)pane;
-
-                        pane = groupPane.SelectedTabPane;
-                    }
+                        pane = ((DockableGroupPane)pane).SelectedTabPane;
 
                     Infragistics.Win.IGControls.ContextMenuItem hideItem = this.ContextMenu.MenuItems.Add();
                     Infragistics.Win.IGControls.ContextMenuItem floatItem = this.ContextMenu.MenuItems.Add();
@@ -475,7 +470,7 @@ namespace Infragistics.Win.UltraWinDock
 			else if ( control is WindowDockingArea )
 			{
 				WindowDockingArea dockControl = ( WindowDockingArea )control;
-				return this.ProcessMnemonic( charCode, ( DockableGroupPane )dockControl.Pane );
+				return this.ProcessMnemonic( charCode, dockControl.Pane );
 			}
 
 
@@ -592,8 +587,7 @@ namespace Infragistics.Win.UltraWinDock
 				return;
 			ControlUIElementBase mainUIElement = controlElem.MainUIElement;
 
-			Point mousePos = new Point( e.X, e.Y );
-			mousePos = control.PointToClient( mousePos );
+			Point mousePos = control.PointToClient( new Point( e.X, e.Y ) );
 
 			UIElement element = mainUIElement.ElementFromPoint( mousePos );
 			
