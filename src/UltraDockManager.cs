@@ -110,7 +110,7 @@ namespace Infragistics.Win.UltraWinDock
 		private bool showToolTips		  = true;
 		private AppearanceHolder splitterBarAppearanceHolder;
 		private const int SplitterBarWidthDefault = 5;
-		private int splitterBarWidth      = 5;
+		private int splitterBarWidth      = SplitterBarWidthDefault;
 		private AppearanceHolder unpinnedTabAreaAppearanceHolder;
 		private const bool UseDefaultContextMenusDefault = true;
 		private bool useDefaultContextMenus = true;
@@ -120,7 +120,7 @@ namespace Infragistics.Win.UltraWinDock
 		private const bool HotTrackingDefault = true;
 		private bool hotTracking					  = true;
 		private const double DragWindowOpacityDefault = 0.5;
-		private double dragWindowOpacity			  = 0.5;
+		private double dragWindowOpacity			  = DragWindowOpacityDefault;
 		private static readonly System.Drawing.Color DragWindowColorDefault = SystemColors.Highlight;
 		private System.Drawing.Color dragWindowColor	  = SystemColors.Highlight;
 

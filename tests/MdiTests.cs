@@ -56,7 +56,7 @@ namespace UltraWinDock.Tests
 				IntPtr mem = Marshal.AllocHGlobal( 40 );
 				Marshal.StructureToPtr( new NativeWindowMethods.MINMAXINFO( ), mem, false );
 				typeof( Form ).GetMethod( "WndProc", BindingFlags.Instance | BindingFlags.NonPublic )
-					.Invoke( form, new object[] { Message.Create( form.Handle, 0x24, IntPtr.Zero, mem ) } );
+					.Invoke( form, new object[] { Message.Create( form.Handle, (int)WinApi.WM.GETMINMAXINFO, IntPtr.Zero, mem ) } );
 				NativeWindowMethods.MINMAXINFO mmi = (NativeWindowMethods.MINMAXINFO)Marshal.PtrToStructure( mem, typeof( NativeWindowMethods.MINMAXINFO ) );
 				Marshal.FreeHGlobal( mem );
 				Size frame = form.Size - form.ClientSize;
