@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using Shared = Infragistics.Shared;
 using Win = Infragistics.Win;
 using IGControls = Infragistics.Win.IGControls;
-using IGTabsInterfaces = Infragistics.Win.UltraWinTabs.ICustomMdiTab;
+using ICustomMdiTab = Infragistics.Win.UltraWinTabs.ICustomMdiTab;
 using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinDock
@@ -278,7 +278,7 @@ namespace Infragistics.Win.UltraWinDock
 			}
 		}
 
-		void IGTabsInterfaces.InitializeMenu( IGControls.ContextMenuManager menu )
+		void ICustomMdiTab.InitializeMenu( IGControls.ContextMenuManager menu )
 		{
 			if ( this.dockableMenuItem == null )
 				this.dockableMenuItem = menu.MenuItems.Add( string.Empty, new System.EventHandler(this.OnMenuItemDockableClicked) );
@@ -297,7 +297,7 @@ namespace Infragistics.Win.UltraWinDock
 			menu.MenuItems.AddSeparator();
 		}
 
-		void IGTabsInterfaces.ResolveAppearance(  Infragistics.Win.UltraWinTabs.TabState tabState, 
+		void ICustomMdiTab.ResolveAppearance(  Infragistics.Win.UltraWinTabs.TabState tabState, 
 			ref Infragistics.Win.AppearanceData appearance,
 			ref Infragistics.Win.AppearancePropFlags requestedProps,
 			UIRole role,
@@ -315,23 +315,23 @@ namespace Infragistics.Win.UltraWinDock
 				new ResolutionOrderInfo(resolutionOrder));
 		}
 
-		bool IGTabsInterfaces.AllowClose
+		bool ICustomMdiTab.AllowClose
 		{
 			get { return this.Pane.SettingsResolved.AllowClose == DefaultableBoolean.True; }
 		}
 
-		bool IGTabsInterfaces.IsMdiTab 
+		bool ICustomMdiTab.IsMdiTab 
 		{ 
 			get { return this.isMdiTab; } 
 			set  { this.isMdiTab = value; } 
 		}
 
-		void IGTabsInterfaces.Close()
+		void ICustomMdiTab.Close()
 		{
 			this.Close();
 		}
 
-		int IGTabsInterfaces.TabWidth
+		int ICustomMdiTab.TabWidth
 		{
 			get
 			{
@@ -339,37 +339,37 @@ namespace Infragistics.Win.UltraWinDock
 			}
 		}
 
-		object IGTabsInterfaces.UniqueId
+		object ICustomMdiTab.UniqueId
 		{
 			get { return this.Pane.InternalId; }
 		}
 
-		Win.DefaultableBoolean IGTabsInterfaces.HotTrack
+		Win.DefaultableBoolean ICustomMdiTab.HotTrack
 		{
 			get { return DefaultableBoolean.Default; }
 		}
         
-		string IGTabsInterfaces.Text
+		string ICustomMdiTab.Text
 		{
 			get { return this.Pane.TextTabResolved; }
 		}
 
-		string IGTabsInterfaces.ToolTip
+		string ICustomMdiTab.ToolTip
 		{
 			get { return this.Pane.ToolTipTab; }
 		}
 
-		bool IGTabsInterfaces.HasTabImage
+		bool ICustomMdiTab.HasTabImage
 		{
 			get { return this.Pane.SettingsResolved.HasTabImage; }
 		}
 
-		System.Windows.Forms.ImageList IGTabsInterfaces.ImageList
+		System.Windows.Forms.ImageList ICustomMdiTab.ImageList
 		{
 			get { return this.Manager.ImageList; }
 		}
 
-		System.Drawing.Color IGTabsInterfaces.ImageTransparentColor
+		System.Drawing.Color ICustomMdiTab.ImageTransparentColor
 		{
 			get { return this.Manager.ImageTransparentColor; }
 		}

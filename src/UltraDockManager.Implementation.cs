@@ -483,16 +483,16 @@ namespace Infragistics.Win.UltraWinDock
 			if ( group == null )
 				return false;
 
-			foreach ( DockablePaneBase panes in group.Panes )
+			foreach ( DockablePaneBase pane in group.Panes )
 			{
-				if ( panes is DockableGroupPane )
+				if ( pane is DockableGroupPane )
 				{
-					if ( this.ProcessMnemonic( charCode, ( DockableGroupPane )panes ) )
+					if ( this.ProcessMnemonic( charCode, ( DockableGroupPane )pane ) )
 						return true;
 				}
 
-				if ( panes.IsMnemonic( charCode ) )
-					return panes.ProcessMnemonic( charCode );
+				if ( pane.IsMnemonic( charCode ) )
+					return pane.ProcessMnemonic( charCode );
 			}
 
 			return group.ProcessMnemonic( charCode );
