@@ -835,7 +835,7 @@ namespace Infragistics.Win.UltraWinDock
 
 		#endregion // Suspending IsInView events
 
-		#region FirePendingIsViewEvents
+		#region FirePendingIsInViewEvents
 
 		private void FirePendingIsInViewEvents( )
 		{
@@ -861,7 +861,7 @@ namespace Infragistics.Win.UltraWinDock
 			}
 		}
 
-		#endregion // FirePendingIsViewEvents
+		#endregion // FirePendingIsInViewEvents
 
 		#region VerifyIsInViewState
 

@@ -37,10 +37,10 @@ namespace UltraWinDock.Tests
 
 		public DockableWindow Window( DockablePaneBase pane )
 		{
-			foreach ( Control control in this.Manager.DockableWindows )
+			foreach ( DockableWindow window in this.Manager.DockableWindows )
 			{
-				if ( pane == ( (DockableWindow)control ).Pane )
-					return (DockableWindow)control;
+				if ( pane == window.Pane )
+					return window;
 			}
 
 			return null;
